@@ -1,5 +1,4 @@
 using Microsoft.Office.Core;
-using RalriLio.Main.controller;
 using RalriLio.Office.WordAddin.PDF;
 using System;
 

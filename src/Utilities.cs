@@ -1,6 +1,5 @@
 using Microsoft.Office.Core;
 using log4net;
-using RalriLio.Main.controller;
 using System;
 using System.Collections;
 using System.Collections.Generic;

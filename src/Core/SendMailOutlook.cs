@@ -39,9 +39,8 @@ namespace RalriLio.Office.WordAddin.Core
                 }
                 else
                 {
-                    // Manual COM object creation of a new Outlook instance.
-                    Type officeType = Type.GetTypeFromCLSID(new Guid("0006F03A-0000-0000-C000-000000000046"));
-                    oApp = (Outlook.Application)(Activator.CreateInstance(officeType));
+                    // Starts a new Outlook instance.
+                    oApp = new Outlook.Application();
                 }
 
                 Outlook._NameSpace oNS = (Outlook._NameSpace)oApp.GetNamespace("MAPI");

@@ -15,11 +15,8 @@ using Microsoft.Office.Interop.Outlook;
 using Microsoft.Office.Interop.Word;
 using Application = Microsoft.Office.Interop.Outlook.Application;
 using Exception = System.Exception;
-using Field = Microsoft.Office.Interop.Word.Field;
-using HYPERLINK = Microsoft.Office.Interop.Word.Hyperlink;
 using Outlook = Microsoft.Office.Interop.Outlook;
 
-using RalriLio.CommonUtils.Office.Word;
 using RalriLio.Office.WordAddin.Doctypes;
 using RalriLio.Office.WordAddin.PDF;
 using RalriLio.Office.WordAddin.PDF.mapping;
@@ -209,7 +206,7 @@ namespace RalriLio.Office.WordAddin.HTML
                 // default signature markup into HTMLBody.
                 mailItem.BodyFormat = OlBodyFormat.olFormatHTML;
 
-                if (MainController.Instance.Settings.SignaturTyp == (int)Constants.SignaturTyp.ZKO)
+                if (MainController.Instance.Settings.SignaturTyp == (int)Constants.SignaturTyp.Outlook)
                 {
                     if (popupObject != null)
                     {

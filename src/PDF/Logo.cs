@@ -3,6 +3,7 @@ using System.IO;
 using System.Drawing;
 using System.Runtime.Serialization;
 using RalriLio.Office.WordAddin.Core;
+using Dimension = RalriLio.Office.WordAddin.Core.Dimension;
 
 namespace RalriLio.Office.WordAddin.PDF
 {

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using RalriLio.Office.WordAddin;
-using RalriLio.Office.WordAddin.Constants;
 
 namespace RalriLio.Office.WordAddin.PDF.Prefs
 {
@@ -35,7 +34,7 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs
 		/// </summary>
 		private void LanguageSelect()
 		{
-			switch(Controller.MainController.Instance.Settings.Sprache)
+			switch(MainController.Instance.Settings.Sprache)
 			{
 				case "de":
 					Tag = "Allgemein";

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Constants = RalriLio.Office.WordAddin.Constants;
 
 using RalriLio.Office.WordAddin;
-using RalriLio.Office.WordAddin.Constants;
 
 namespace RalriLio.Office.WordAddin.PDF.Prefs
 {
@@ -179,7 +178,7 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs
 		/// <param name="e"></param>
 		private void comboBoxEmailEngine_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			if((Constants.EmailEngine)((System.Windows.Forms.ComboBox)sender).SelectedItem == Constants.EmailEngine.EMAIL_PHP_SMTP)
+			if((Constants.EmailEngine)((System.Windows.Forms.ComboBox)sender).SelectedItem == Constants.EmailEngine.Direkt)
 			{
 				IEmailServerAddressForm emailServerAddress = new EMailServerAddressForm();
 				if(!string.IsNullOrEmpty(this.Profile.CustomMailServer))

@@ -125,7 +125,7 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
             } catch (Exception ex) {
                 // Only the message of the original error is carried over, prefixed with the
                 // localized text.
-                throw new System.Exception(Core.MultiLang.ml.ml_string(136, "Fehler beim Laden des Personal Tabs: ") + ex.Message);
+                throw new System.Exception(MultiLang.ml.ml_string(136, "Fehler beim Laden des Personal Tabs: ") + ex.Message);
             }
         }
 
@@ -167,7 +167,7 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
                 short.Parse(text.Text);
                 this.errorProvider.SetError(text, "");
             } catch (FormatException) {
-                this.errorProvider.SetError(text, Core.MultiLang.ml.ml_string(137, "Bitte geben Sie hier nur ganze Zahlen ein!"));
+                this.errorProvider.SetError(text, MultiLang.ml.ml_string(137, "Bitte geben Sie hier nur ganze Zahlen ein!"));
                 e.Cancel = true;
             }
         }
@@ -179,7 +179,7 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
             // The output path is always required, and whitespace alone counts as empty. Cancelling
             // keeps the focus on the selector.
             if (((FileSelector)sender).textBoxPath.Text.Trim().Length == 0) {
-                this.errorProvider.SetError((FileSelector)sender, Core.MultiLang.ml.ml_string(138, "Bitte geben Sie einen Ausgabepfad für das PDF an!"));
+                this.errorProvider.SetError((FileSelector)sender, MultiLang.ml.ml_string(138, "Bitte geben Sie einen Ausgabepfad für das PDF an!"));
                 e.Cancel = true;
             } else {
                 this.errorProvider.SetError((FileSelector)sender, "");
@@ -195,7 +195,7 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
             // no error is set or cleared here.
             if (((Constants.PDFEngine)comboBoxPDFEngines.SelectedItem) == Constants.PDFEngine.HotFolder) {
                 if (text.textBoxPath.Text.Trim().Length == 0) {
-                    this.errorProvider.SetError((FileSelector)sender, Core.MultiLang.ml.ml_string(139, "Bitte geben Sie einen Hotfolder-Pfad an!"));
+                    this.errorProvider.SetError((FileSelector)sender, MultiLang.ml.ml_string(139, "Bitte geben Sie einen Hotfolder-Pfad an!"));
                     e.Cancel = true;
                 } else {
                     this.errorProvider.SetError((FileSelector)sender, "");
@@ -244,8 +244,8 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
                 this.comboBoxOutlookSignatures.DataSource = availableSignatures;
             } catch (System.Exception ex) {
                 // Errors are shown rather than thrown, so the rest of Init still runs.
-                MessageBox.Show(Core.MultiLang.ml.ml_string(140, "Fehler beim Einlesen der Outlook-Signaturen: ") +
-                        ex.Message, Core.MultiLang.ml.ml_string(105, "Fehler"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(MultiLang.ml.ml_string(140, "Fehler beim Einlesen der Outlook-Signaturen: ") +
+                        ex.Message, MultiLang.ml.ml_string(105, "Fehler"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -317,9 +317,9 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
         private void textBoxAbsenderEMail_Validating(object sender, System.ComponentModel.CancelEventArgs e) {
             // A sender address is required only for the MAPI engine. Cancelling keeps the focus in
             // the field.
-            if ((TransmissionEngines)this.Prefs.TabE_Mail.EmailEngine == TransmissionEngines.MAPI
+            if (this.Prefs.TabE_Mail.EmailEngine == Constants.EmailEngine.Direkt
                 && ((System.Windows.Forms.TextBox)sender).Text.Trim().Length == 0) {
-                this.errorProvider.SetError((System.Windows.Forms.TextBox)sender, Core.MultiLang.ml.ml_string(141, "Für das Direktversenden muss das Feld \"Absender-E-Mail\" ausgefüllt werden"));
+                this.errorProvider.SetError((System.Windows.Forms.TextBox)sender, MultiLang.ml.ml_string(141, "Für das Direktversenden muss das Feld \"Absender-E-Mail\" ausgefüllt werden"));
                 e.Cancel = true;
             } else {
                 this.errorProvider.SetError((System.Windows.Forms.TextBox)sender, "");
@@ -420,7 +420,7 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
             set { if (value != null) { this.fileSelectorAusgabepfad.PathTextbox.Text = value; } }
         }
 
-        public Core.Constants.PDFEngine PDFEngine
+        public Constants.PDFEngine PDFEngine
         {
             get
             {
@@ -437,8 +437,8 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
         public void SMTPEnabled()
         {
             // The sender name and e-mail fields, with their labels, are shown only when the e-mail
-            // tab uses the MAPI engine.
-            if ((TransmissionEngines)this.Prefs.TabE_Mail.EmailEngine == TransmissionEngines.MAPI)
+            // tab uses the Direkt engine.
+            if (this.Prefs.TabE_Mail.EmailEngine == Constants.EmailEngine.Direkt)
             {
                 this.label1.Visible = true;
                 this.label2.Visible = true;
@@ -458,7 +458,7 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
         private void TabPersonalSettings_Load(object sender, EventArgs e)
         {
             // Applies the same visibility rule as SMTPEnabled when the tab is first loaded.
-            if ((TransmissionEngines)this.Prefs.TabE_Mail.EmailEngine == TransmissionEngines.MAPI)
+            if (this.Prefs.TabE_Mail.EmailEngine == Constants.EmailEngine.Direkt)
             {
                 this.label1.Visible = true;
                 this.label2.Visible = true;
