@@ -1,11 +1,17 @@
 using Microsoft.Office.Core;
 using System;
+using System.Threading;
 
 namespace RalriLio.Office.WordAddin
 {
   public partial class MenuBar
   {
     public ThisAddIn Addin { get; private set; }
+
+    /// <summary>
+    /// The thread of the last PDF job.
+    /// </summary>
+    internal Thread PdfThread { get; private set; }
 
     /// <summary>
     /// Puts the temporary popup with the add-in's entries on Word's active menu bar.

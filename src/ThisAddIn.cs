@@ -15,7 +15,7 @@ namespace RalriLio.Office.WordAddin
         /// </summary>
         public static List<Word.Shape> Shapes = new List<Word.Shape>();
 
-        private MenuBar menuBar;
+        internal MenuBar MenuBar { get; private set; }
 
         public ThisAddIn(Word.Application application)
         {
@@ -27,7 +27,7 @@ namespace RalriLio.Office.WordAddin
         public void ThisAddIn_Startup(object sender, EventArgs e)
         {
             Utilities.Application = Application;
-            menuBar = new MenuBar(this);
+            MenuBar = new MenuBar(this);
         }
     }
 }

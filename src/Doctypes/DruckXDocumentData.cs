@@ -8,8 +8,7 @@ using RalriLio.Office.WordAddin.PDF;
 namespace RalriLio.Office.WordAddin.Doctypes
 {
     /// <summary>
-    /// The PDF name is only Auftragsnummer plus ".pdf", and Read is not overridden. Nothing shown
-    /// sets Auftragsnummer, so the name can be just ".pdf".
+    /// The PDF name is only Auftragsnummer plus ".pdf".
     /// </summary>
     public class DruckXDocumentData : DocumentData
     {
@@ -63,6 +62,12 @@ namespace RalriLio.Office.WordAddin.Doctypes
             {
                 _Auftragsnummer = value;
             }
+        }
+
+        public override void Read(Document doc)
+        {
+            base.Read(doc);
+            this.Auftragsnummer = Utilities.GetPropValue("PP_Addin_Auftragsnummer", doc);
         }
 
         public override string PDFFilename

@@ -40,31 +40,7 @@ namespace RalriLio.Office.WordAddin.HTML
         {
             DocumentData documentData;
 
-            // The default profile is loaded first so that it stays in effect when no mapping
-            // keyword matches.
-            MainController.Instance.ActProfile = Profile.LoadBinaryProfile(MainController.Instance.Settings.UsedProfile);
-            string docType = Utilities.GetPropValue("PP_Addin_Mapping_Aukopf_Gruppe", Utilities.Application.ActiveDocument);
-            string docCategory = Utilities.GetPropValue("PP_Addin_Mapping_Aukopf_Kategorie", Utilities.Application.ActiveDocument);
-            // The first mapping whose keyword equals the group or the category wins. A failed load
-            // also stops the search, leaving the default profile active.
-            foreach (ProfileMapping mapping in MainController.Instance.ActProfile.ProfileMappings)
-            {
-                if (mapping.Keyword.Equals(docType) || mapping.Keyword.Equals(docCategory))
-                {
-                    logger.Debug("Mapping gefunden, es wird das folgende Profil verwendet: " + mapping.FilePath);
-                    try
-                    {
-                        MainController.Instance.ActProfile = Profile.LoadBinaryProfile(mapping.FilePath);
-                        break;
-                    }
-                    catch (Exception ex)
-                    {
-                        logger.Error("Fehler beim Laden des Profils für das Mapping: ", ex);
-                        MessageBox.Show(MultiLang.ml.ml_string(96, "Fehler beim Laden des zugeordneten Profils. Die Fehlermeldung lautet: ") + ex.Message);
-                        break;
-                    }
-                }
-            }
+            MainController.Instance.ChooseProfile(Utilities.Application.ActiveDocument);
 
             // The document data is read only after the profile is chosen, because subject and
             // address building read ActProfile.

@@ -5,6 +5,9 @@ using System.IO.Compression;
 using System.Linq;
 using System.Security;
 using System.Text;
+using System.Threading;
+using Microsoft.Office.Core;
+using Xunit;
 using Word = Microsoft.Office.Interop.Word;
 
 namespace RalriLio.Office.WordAddin.Tests
@@ -55,10 +58,26 @@ namespace RalriLio.Office.WordAddin.Tests
         /// <summary>Opens the document in a new stand-in Word and starts the add-in on it.</summary>
         public static Word.Application StartWord(string docx)
         {
+            return StartAddIn(docx).Application;
+        }
+
+        public static ThisAddIn StartAddIn(string docx)
+        {
             Word.Application word = new Word.Application();
             word.Documents.Open(docx);
-            new ThisAddIn(word).ThisAddIn_Startup(word, EventArgs.Empty);
-            return word;
+            ThisAddIn addIn = new ThisAddIn(word);
+            addIn.ThisAddIn_Startup(word, EventArgs.Empty);
+            return addIn;
+        }
+
+        /// <summary>Runs the Evlavel menu's entry and waits for the PDF job it starts.</summary>
+        public static void RunMenu(ThisAddIn addIn, string caption)
+        {
+            Thread before = addIn.MenuBar.PdfThread;
+            CommandBarPopup popup = (CommandBarPopup)addIn.Application.CommandBars.ActiveMenuBar.FindControl(MsoControlType.msoControlPopup, Type.Missing, "EvlavelMenu", true, true);
+            popup.Controls.Cast<CommandBarButton>().Single(c => c.Caption == caption).Execute();
+            if (addIn.MenuBar.PdfThread != before)
+                Assert.True(addIn.MenuBar.PdfThread.Join(60000), "the PDF job did not end");
         }
     }
 }

@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Windows.Forms;
+using iTextSharp.text.pdf;
+using RalriLio.Office.WordAddin.PDF;
+using Xunit;
+
+namespace RalriLio.Office.WordAddin.Tests
+{
+    /// <summary>"PDF erstellen und mailen" on each engine, from the menu on a stand-in Word.</summary>
+    public class PdfJobTests
+    {
+        private const string Entry = "&PDF erstellen und mailen";
+
+        private readonly string folder = TestDocuments.TempFolder();
+        private readonly string drafts;
+
+        public PdfJobTests()
+        {
+            drafts = Path.Combine(folder, "drafts");
+            Environment.SetEnvironmentVariable("OUTLOOK_DRAFTS", drafts);
+            Environment.SetEnvironmentVariable("PDF_PRINTER_OUTPUT", folder);
+            Environment.SetEnvironmentVariable("APPDATA", folder);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
+            SettingsFacade settings = MainController.Instance.Settings;
+            settings.PDFOutputPath = folder;
+            settings.PDFEngine = (int)Constants.PDFEngine.MSPDFAddin;
+            settings.SignaturTyp = (int)Constants.SignaturTyp.Eigene;
+            settings.EigeneSignatur = "Max Mustermann";
+            settings.AbsenderEmail = "absender@example.org";
+            settings.CurrentSelectedPrinter = "";
+        }
+
+        /// <summary>Saves the profile as the one in use and returns it.</summary>
+        private Profile SaveProfile(Action<Profile> change)
+        {
+            Profile profile = new Profile { SavePath = Path.Combine(folder, "profil.ppw"), MailEinleitungstext = "Einleitung", MailSchlusstext = "Mit freundlichen Grüßen", MailKommaNachAnrede = true };
+            change(profile);
+            profile.SaveBinary();
+            MainController.Instance.Settings.UsedProfile = profile.SavePath;
+            return profile;
+        }
+
+        private string Invoice(params KeyValuePair<string, string>[] more)
+        {
+            var props = new Dictionary<string, string>
+            {
+                { "PP_Addin_Dokumenttyp", "4" }, { "PP_Addin_Dokumentbezeichnung", "Rechnung" }, { "PP_Addin_Rechnungsnummer", "1001" },
+                { "PP_Addin_Kunde_Mail", "kunde@example.org" }, { "PP_Addin_Kunde_Anrede", "Sehr geehrte Frau Muster" },
+            };
+            foreach (var p in more)
+                props[p.Key] = p.Value;
+            return TestDocuments.WriteDocx(folder, "Brief.docx", props, new[] { "Seite eins" }, new[] { "Seite zwei" }, new[] { "Seite drei" });
+        }
+
+        private string Image(int width, int height)
+        {
+            string path = Path.Combine(folder, "logo" + width + "x" + height + ".png");
+            using (Bitmap bmp = new Bitmap(width, height))
+                bmp.Save(path, ImageFormat.Png);
+            return path;
+        }
+
+        /// <summary>The images drawn on each page, as "width height x y" in points.</summary>
+        private static List<string>[] ImagesByPage(string pdf)
+        {
+            PdfReader reader = new PdfReader(pdf);
+            var pages = new List<string>[reader.NumberOfPages];
+            for (int i = 1; i <= reader.NumberOfPages; i++)
+            {
+                string content = Encoding.ASCII.GetString(reader.GetPageContent(i));
+                pages[i - 1] = Regex.Matches(content, @"([\d.]+) 0 0 ([\d.]+) ([\d.]+) ([\d.]+) cm\s*/\w+ Do")
+                    .Cast<Match>().Select(m => string.Join(" ", m.Groups.Cast<Group>().Skip(1).Select(g => Math.Round(double.Parse(g.Value, System.Globalization.CultureInfo.InvariantCulture)).ToString()))).ToList();
+            }
+            reader.Close();
+            return pages;
+        }
+
+        [Fact]
+        public void OutlookDraftHoldsThePdfWithLogosOnTheirPages()
+        {
+            string first = Image(40, 20), all = Image(10, 10);
+            SaveProfile(p =>
+            {
+                p.EmailEngine = Constants.EmailEngine.MSOutlook;
+                p.DeleteLogosAfterPrint = true;
+                p.Logos.Add(new Logo { Bezeichnung = "Kopf", Path = first, Auftreten = SeitenPosition.ErsteSeite, Left = 10, Top = 20, Width = 30 });
+                p.Logos.Add(new Logo { Bezeichnung = "Fuß", Path = all, Auftreten = SeitenPosition.FolgendeSeiten, Left = 0, Top = 0, Width = 5, Height = 5 });
+            });
+            ThisAddIn addIn = TestDocuments.StartAddIn(Invoice());
+
+            using (new DialogAnswerer())
+                TestDocuments.RunMenu(addIn, Entry);
+
+            string pdf = Path.Combine(folder, "Rechnung 1001.pdf");
+            // 30 x 15 mm at 10, 20 mm on page 1; 5 x 5 mm at the corner on pages 2 and 3.
+            var images = ImagesByPage(pdf);
+            Assert.Equal(new[] { "85 43 28 743" }, images[0]);
+            Assert.Equal(new[] { "14 14 0 828" }, images[1]);
+            Assert.Equal(new[] { "14 14 0 828" }, images[2]);
+            Assert.Empty(addIn.Application.ActiveDocument.Shapes);
+
+            string draft = File.ReadAllText(Directory.GetFiles(drafts, "*.txt").Single());
+            Assert.Contains("To: kunde@example.org", draft);
+            Assert.Contains("Subject: Rechnung 1001", draft);
+            Assert.Contains("Rechnung 1001.pdf", draft);
+            Assert.Contains("Sehr geehrte Frau Muster,", draft);
+            Assert.Contains("Einleitung", draft);
+            Assert.Contains("Mit freundlichen Grüßen", draft);
+            Assert.Contains("Max Mustermann", draft);
+        }
+    }
+}
