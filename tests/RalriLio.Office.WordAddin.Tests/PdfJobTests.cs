@@ -118,5 +118,96 @@ namespace RalriLio.Office.WordAddin.Tests
             Assert.Contains("Mit freundlichen Grüßen", draft);
             Assert.Contains("Max Mustermann", draft);
         }
+    
+        /// <summary>Receives one mail on 127.0.0.1:25 and returns its data.</summary>
+        internal static Thread SmtpServer(StringBuilder received)
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 25);
+            listener.Start();
+            Thread thread = new Thread(() =>
+            {
+                using (TcpClient client = listener.AcceptTcpClient())
+                using (StreamReader reader = new StreamReader(client.GetStream()))
+                using (StreamWriter writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
+                {
+                    writer.WriteLine("220 localhost");
+                    string line;
+                    while ((line = reader.ReadLine()) != null)
+                    {
+                        if (line.StartsWith("DATA"))
+                        {
+                            writer.WriteLine("354 go on");
+                            while ((line = reader.ReadLine()) != ".")
+                                received.AppendLine(line);
+                            writer.WriteLine("250 ok");
+                        }
+                        else if (line.StartsWith("QUIT"))
+                        {
+                            writer.WriteLine("221 bye");
+                            break;
+                        }
+                        else
+                            writer.WriteLine("250 ok");
+                    }
+                }
+                listener.Stop();
+            });
+            thread.Start();
+            return thread;
+        }
+
+        [Fact]
+        public void DirektSendsTheMailWithThePdfOverSmtp()
+        {
+            SaveProfile(p => { p.EmailEngine = Constants.EmailEngine.Direkt; p.CustomMailServer = "127.0.0.1"; });
+            ThisAddIn addIn = TestDocuments.StartAddIn(Invoice());
+            StringBuilder received = new StringBuilder();
+            Thread server = SmtpServer(received);
+
+            using (DialogAnswerer answerer = new DialogAnswerer())
+            {
+                TestDocuments.RunMenu(addIn, Entry);
+                Assert.True(server.Join(10000));
+                Assert.Contains("Ihre Nachricht wurde erfolgreich gesendet!", answerer.All);
+            }
+            string mail = received.ToString();
+            string body = Encoding.UTF8.GetString(Convert.FromBase64String(Regex.Match(mail, @"text/plain.*\n.*base64\n\n([\w+/=\n]+)").Groups[1].Value));
+            Assert.Contains("To: kunde@example.org", mail);
+            Assert.Contains("From: absender@example.org", mail);
+            Assert.Contains("Subject: Rechnung 1001", mail);
+            Assert.Contains("application/pdf; name=\"Rechnung 1001.pdf\"", mail);
+            Assert.Equal("Sehr geehrte Frau Muster,\n\nEinleitung\n\nMit freundlichen Grüßen\nMax Mustermann\n", body);
+        }
+
+        [Fact]
+        public void DirektWithoutSenderEndsInTheErrorMessage()
+        {
+            MainController.Instance.Settings.AbsenderEmail = "";
+            SaveProfile(p => { p.EmailEngine = Constants.EmailEngine.Direkt; p.CustomMailServer = "127.0.0.1"; });
+            ThisAddIn addIn = TestDocuments.StartAddIn(Invoice());
+
+            using (DialogAnswerer answerer = new DialogAnswerer())
+            {
+                TestDocuments.RunMenu(addIn, Entry);
+                DialogAnswerer.WaitFor(() => answerer.All.Contains("Fehler beim Versenden der E-Mail"));
+            }
+        }
+
+        [Fact]
+        public void PrinterWritesThePdfThatTheWatcherMailsAndTheThreadEnds()
+        {
+            MainController.Instance.Settings.PDFEngine = (int)Constants.PDFEngine.Printer;
+            SaveProfile(p => p.EmailEngine = Constants.EmailEngine.MSOutlook);
+            ThisAddIn addIn = TestDocuments.StartAddIn(Invoice());
+
+            using (new DialogAnswerer())
+                TestDocuments.RunMenu(addIn, Entry);
+
+            Assert.False(addIn.MenuBar.PdfThread.IsAlive);
+            string draft = File.ReadAllText(Directory.GetFiles(drafts, "*.txt").Single());
+            Assert.Contains("Subject: Rechnung 1001", draft);
+            Assert.Contains("Brief.pdf", draft);
+            Assert.True(File.Exists(Path.Combine(folder, "Brief.pdf")));
+        }
     }
 }
