@@ -1,4 +1,8 @@
+using System;
+using System.Drawing;
 using System.Windows.Forms;
+
+using RalriLio.Office.WordAddin.Doctypes;
 
 namespace RalriLio.Office.WordAddin
 {
@@ -7,8 +11,58 @@ namespace RalriLio.Office.WordAddin
     /// </summary>
     public class PPVorlageEdit : Form
     {
+        private ComboBox comboBoxDokumenttyp;
+        private TextBox textBoxDokumentbezeichnung;
+        private TextBox textBoxEinleitungstext;
+        private Button buttonOK;
+        private Button buttonCancel;
+
+        public PPVorlageEdit()
+        {
+            DocumentData current = DocumentFactory.CreateByDoc(Utilities.Application.ActiveDocument);
+            Label labelDokumenttyp = new Label { Text = MultiLang.ml.ml_string(150, "Dokumenttyp:"), Location = new Point(12, 12), Size = new Size(400, 20) };
+            this.comboBoxDokumenttyp = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(12, 34), Size = new Size(400, 22) };
+            Label labelDokumentbezeichnung = new Label { Text = MultiLang.ml.ml_string(151, "Dokumentbezeichnung:"), Location = new Point(12, 66), Size = new Size(400, 20) };
+            this.textBoxDokumentbezeichnung = new TextBox { Text = current.VarText, Location = new Point(12, 88), Size = new Size(400, 22) };
+            Label labelEinleitungstext = new Label { Text = MultiLang.ml.ml_string(152, "Einleitungstext der E-Mail:"), Location = new Point(12, 120), Size = new Size(400, 20) };
+            this.textBoxEinleitungstext = new TextBox { Text = current.EmailBody, Multiline = true, ScrollBars = ScrollBars.Vertical, Location = new Point(12, 142), Size = new Size(400, 120) };
+            this.buttonOK = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(12, 276), Size = new Size(90, 26) };
+            this.buttonCancel = new Button { Text = MultiLang.ml.ml_string(144, "Abbrechen"), DialogResult = DialogResult.Cancel, Location = new Point(110, 276), Size = new Size(90, 26) };
+            foreach (DocumentDataBase type in DocumentFactory.GetList())
+            {
+                this.comboBoxDokumenttyp.Items.Add(type);
+                if (type.DocType == current.DocType)
+                    this.comboBoxDokumenttyp.SelectedItem = type;
+            }
+            this.Text = MultiLang.ml.ml_string(153, "Dokumentvorlage bearbeiten");
+            this.ClientSize = new Size(424, 314);
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.StartPosition = FormStartPosition.CenterScreen;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.AcceptButton = this.buttonOK;
+            this.CancelButton = this.buttonCancel;
+            this.Controls.AddRange(new Control[] { labelDokumenttyp, this.comboBoxDokumenttyp, labelDokumentbezeichnung, this.textBoxDokumentbezeichnung, labelEinleitungstext, this.textBoxEinleitungstext, this.buttonOK, this.buttonCancel });
+        }
+
         public static void Open()
         {
+            try
+            {
+                using (PPVorlageEdit form = new PPVorlageEdit())
+                {
+                    if (form.ShowDialog() != DialogResult.OK)
+                        return;
+                    DocumentDataBase type = (DocumentDataBase)form.comboBoxDokumenttyp.SelectedItem;
+                    type.VarText = form.textBoxDokumentbezeichnung.Text;
+                    type.EmailBody = form.textBoxEinleitungstext.Text;
+                    type.Write();
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, MultiLang.ml.ml_string(105, "Fehler"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
     }
 }

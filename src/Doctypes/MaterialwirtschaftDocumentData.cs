@@ -110,7 +110,7 @@ namespace RalriLio.Office.WordAddin.Doctypes
                 case "sl":
                     return "Upravljanje materiala";
                 default:
-                    return "Rechnung";
+                    return "Materialwirtschaft";
             }
         }
     }
