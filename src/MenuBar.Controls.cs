@@ -1,4 +1,5 @@
 using Microsoft.Office.Core;
+using RalriLio.Office.WordAddin.HTML;
 using System;
 using System.Threading;
 
@@ -6,6 +7,9 @@ namespace RalriLio.Office.WordAddin
 {
   public partial class MenuBar
   {
+    private CommandBarButton Button_Fax;
+    private CommandBarButton Button_HtmlMail;
+
     public ThisAddIn Addin { get; private set; }
 
     /// <summary>
@@ -27,10 +31,37 @@ namespace RalriLio.Office.WordAddin
       this.menuCommand.Style = MsoButtonStyle.msoButtonCaption;
       this.menuCommand.Click += new _CommandBarButtonEvents_ClickEventHandler(this.menuCommand_Click);
 
+      this.Button_Fax = (CommandBarButton)popup.Controls.Add((object)MsoControlType.msoControlButton, Type.Missing, Type.Missing, Type.Missing, (object)true);
+      this.Button_Fax.Caption = "PDF erstellen und faxen";
+      this.Button_Fax.Style = MsoButtonStyle.msoButtonCaption;
+      this.Button_Fax.Click += new _CommandBarButtonEvents_ClickEventHandler(this.Button_Fax_Click);
+
+      this.Button_HtmlMail = (CommandBarButton)popup.Controls.Add((object)MsoControlType.msoControlButton, Type.Missing, Type.Missing, Type.Missing, (object)true);
+      this.Button_HtmlMail.Caption = "Als HTML-Mail senden";
+      this.Button_HtmlMail.Style = MsoButtonStyle.msoButtonCaption;
+      this.Button_HtmlMail.Click += new _CommandBarButtonEvents_ClickEventHandler(this.Button_HtmlMail_Click);
+
       this.Button_DoSettings = (CommandBarButton)popup.Controls.Add((object)MsoControlType.msoControlButton, Type.Missing, Type.Missing, Type.Missing, (object)true);
       this.Button_DoSettings.Caption = this.menuSettingsAufrufen;
       this.Button_DoSettings.Style = MsoButtonStyle.msoButtonCaption;
       this.Button_DoSettings.Click += new _CommandBarButtonEvents_ClickEventHandler(this.Button_DoSettings_Click);
+    }
+
+    private void Button_Fax_Click(CommandBarButton Ctrl, ref bool CancelDefault)
+    {
+      this.StartPdfJob(creator => creator.FaxPDF);
+    }
+
+    private void Button_HtmlMail_Click(CommandBarButton Ctrl, ref bool CancelDefault)
+    {
+      try
+      {
+        new HtmlMail().SendHtmlMail();
+      }
+      catch (Exception ex)
+      {
+        System.Windows.Forms.MessageBox.Show(ex.Message, MultiLang.ml.ml_string(105, "Fehler"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+      }
     }
   }
 }

@@ -302,7 +302,7 @@ namespace RalriLio.Office.WordAddin.HTML
             // "</html>". Both are cut so that only the html element is inserted.
             string docHeader = StringExtensions.Before(htmlContent, "<html");
             string docFooter = StringExtensions.After(htmlContent, "</html>");
-            htmlContent = htmlContent.Remove(htmlContent.Length - docFooter.Length);
+            htmlContent = htmlContent.Substring(0, htmlContent.Length - docFooter.Length);
             htmlContent = htmlContent.Remove(0, docHeader.Length);
             return htmlContent;
         }

@@ -45,8 +45,8 @@ namespace RalriLio.Office.WordAddin.Tests
         {
             Profile profile = new Profile { SavePath = Path.Combine(folder, "profil.ppw"), MailEinleitungstext = "Einleitung", MailSchlusstext = "Mit freundlichen Grüßen", MailKommaNachAnrede = true };
             change(profile);
-            profile.SaveBinary();
             MainController.Instance.Settings.UsedProfile = profile.SavePath;
+            profile.SaveBinary();
             return profile;
         }
 
@@ -208,6 +208,96 @@ namespace RalriLio.Office.WordAddin.Tests
             Assert.Contains("Subject: Rechnung 1001", draft);
             Assert.Contains("Brief.pdf", draft);
             Assert.True(File.Exists(Path.Combine(folder, "Brief.pdf")));
+        }
+    
+        private Profile FaxProfile(Profile p)
+        {
+            p.CustomMailServer = "127.0.0.1";
+            p.FaxEmpfaengerPrefix = "fax+";
+            p.FaxEmpfaengerFaxnummer = true;
+            p.FaxEmpfaengerSuffix = "@fax.example.org";
+            p.FaxBetreffPrefix = "Fax ";
+            p.FaxBetreffBetreff = true;
+            p.FaxBetreffSuffix = " #";
+            return p;
+        }
+
+        [Fact]
+        public void FaxGoesToTheGatewayAddressWithTheFaxSubject()
+        {
+            SaveProfile(p => FaxProfile(p).EmailEngine = Constants.EmailEngine.Direkt);
+            ThisAddIn addIn = TestDocuments.StartAddIn(Invoice(new KeyValuePair<string, string>("PP_Addin_Kunde_Fax", "0301234")));
+            StringBuilder received = new StringBuilder();
+            Thread server = SmtpServer(received);
+
+            using (new DialogAnswerer())
+            {
+                TestDocuments.RunMenu(addIn, "PDF erstellen und faxen");
+                Assert.True(server.Join(10000));
+            }
+            Assert.Contains("To: fax+0301234@fax.example.org", received.ToString());
+            Assert.Contains("Subject: Fax Rechnung 1001 #", received.ToString());
+        }
+
+        [Fact]
+        public void FaxWithOutlookIsRefused()
+        {
+            SaveProfile(p => FaxProfile(p).EmailEngine = Constants.EmailEngine.MSOutlook);
+            ThisAddIn addIn = TestDocuments.StartAddIn(Invoice());
+
+            using (DialogAnswerer answerer = new DialogAnswerer())
+            {
+                TestDocuments.RunMenu(addIn, "PDF erstellen und faxen");
+                Assert.Contains("Faxe können nicht", answerer.All);
+            }
+            Assert.False(File.Exists(Path.Combine(folder, "Rechnung 1001.pdf")));
+            Assert.False(Directory.Exists(drafts) && Directory.GetFiles(drafts).Any());
+        }
+
+        [Fact]
+        public void HtmlMailDraftHoldsTheDocumentAndTheSignature()
+        {
+            MainController.Instance.Settings.SignaturTyp = (int)Constants.SignaturTyp.Outlook;
+            MainController.Instance.Settings.OutlookSignatur = "Büro";
+            Directory.CreateDirectory(Path.Combine(folder, "Microsoft", "Signatures"));
+            File.WriteAllText(Path.Combine(folder, "Microsoft", "Signatures", "Büro.htm"), "<p>Gruß aus dem Büro</p>");
+            SaveProfile(p => p.EmailEngine = Constants.EmailEngine.MSOutlook);
+            ThisAddIn addIn = TestDocuments.StartAddIn(Invoice());
+
+            using (new DialogAnswerer())
+                TestDocuments.RunMenu(addIn, "Als HTML-Mail senden");
+
+            string draft = File.ReadAllText(Directory.GetFiles(drafts, "*.txt").Single());
+            Assert.Contains("To: kunde@example.org", draft);
+            Assert.Contains("Subject: Rechnung 1001", draft);
+            Assert.Matches("<body><html><body><p>Seite eins</p><p>Seite zwei</p><p>Seite drei</p></body></html></body>.*Gruß aus dem Büro", draft);
+        }
+
+        [Fact]
+        public void HtmlMailTakesTheFirstMatchingMappingElseTheDefaultProfile()
+        {
+            Profile first = new Profile { SavePath = Path.Combine(folder, "erstes.ppw") };
+            Profile second = new Profile { SavePath = Path.Combine(folder, "zweites.ppw") };
+            Profile used = SaveProfile(p =>
+            {
+                p.MappingActive = true;
+                p.ProfileMappings.Add(new PDF.mapping.ProfileMapping { Keyword = "Gruppe A", FilePath = first.SavePath });
+                p.ProfileMappings.Add(new PDF.mapping.ProfileMapping { Keyword = "Kategorie B", FilePath = second.SavePath });
+            });
+            // Each profile file also stores the profile in use, which loading it sets.
+            first.SaveBinary();
+            second.SaveBinary();
+
+            using (new DialogAnswerer())
+            {
+                ThisAddIn addIn = TestDocuments.StartAddIn(Invoice(new KeyValuePair<string, string>("PP_Addin_Mapping_Aukopf_Gruppe", "Gruppe A"), new KeyValuePair<string, string>("PP_Addin_Mapping_Aukopf_Kategorie", "Kategorie B")));
+                TestDocuments.RunMenu(addIn, "Als HTML-Mail senden");
+                Assert.Equal(first.SavePath, MainController.Instance.ActProfile.SavePath);
+
+                addIn = TestDocuments.StartAddIn(Invoice(new KeyValuePair<string, string>("PP_Addin_Mapping_Aukopf_Kategorie", "Kategorie C")));
+                TestDocuments.RunMenu(addIn, "Als HTML-Mail senden");
+                Assert.Equal(used.SavePath, MainController.Instance.ActProfile.SavePath);
+            }
         }
     }
 }
