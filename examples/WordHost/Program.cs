@@ -33,6 +33,7 @@ namespace WordHost
             foreach (CommandBarControl control in word.CommandBars.ActiveMenuBar.Controls)
                 menu.Items.Add(MenuItem(control));
             window.Controls.Add(text);
+            window.Controls.Add(new Label { Text = doc.Name, Dock = DockStyle.Top });
             window.Controls.Add(menu);
             window.MainMenuStrip = menu;
 
