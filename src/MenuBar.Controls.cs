@@ -1,11 +1,16 @@
 using Microsoft.Office.Core;
+using RalriLio.Office.WordAddin.PDF;
+using RalriLio.Office.WordAddin.PDF.Prefs;
 using System;
+using System.Windows.Forms;
 
 namespace RalriLio.Office.WordAddin
 {
   public partial class MenuBar
   {
     public ThisAddIn Addin { get; private set; }
+
+    private CommandBarButton Button_Optionen;
 
     /// <summary>
     /// Puts the temporary popup with the add-in's entries on Word's active menu bar.
@@ -25,6 +30,35 @@ namespace RalriLio.Office.WordAddin
       this.Button_DoSettings.Caption = this.menuSettingsAufrufen;
       this.Button_DoSettings.Style = MsoButtonStyle.msoButtonCaption;
       this.Button_DoSettings.Click += new _CommandBarButtonEvents_ClickEventHandler(this.Button_DoSettings_Click);
+
+      this.Button_Optionen = (CommandBarButton)popup.Controls.Add((object)MsoControlType.msoControlButton, Type.Missing, Type.Missing, Type.Missing, (object)true);
+      this.Button_Optionen.Caption = "Optionen";
+      this.Button_Optionen.Style = MsoButtonStyle.msoButtonCaption;
+      this.Button_Optionen.Click += new _CommandBarButtonEvents_ClickEventHandler(this.Button_Optionen_Click);
+    }
+
+    /// <summary>
+    /// Opens the options on the profile in use; a profile that needs a password opens only for
+    /// the one whose MD5 it holds.
+    /// </summary>
+    private void Button_Optionen_Click(CommandBarButton Ctrl, ref bool CancelDefault)
+    {
+      IProfile profile = Profile.LoadBinaryProfileOrCreateNew(MainController.Instance.Settings.UsedProfile);
+      if (profile.NeedsPassword)
+      {
+        using (PasswordForm passwordForm = new PasswordForm())
+        {
+          if (passwordForm.ShowDialog() != DialogResult.OK)
+            return;
+          if (Utilities.MD5(passwordForm.Password) != profile.Password)
+          {
+            MessageBox.Show(MultiLang.ml.ml_string(148, "Das Passwort ist falsch!"), MultiLang.ml.ml_string(105, "Fehler"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            return;
+          }
+        }
+      }
+      using (Preferences preferences = new Preferences(profile))
+        preferences.ShowDialog();
     }
   }
 }

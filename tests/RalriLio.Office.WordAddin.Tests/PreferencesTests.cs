@@ -1,0 +1,152 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.Office.Core;
+using RalriLio.Office.WordAddin.PDF;
+using RalriLio.Office.WordAddin.PDF.Prefs;
+using Xunit;
+using Word = Microsoft.Office.Interop.Word;
+
+namespace RalriLio.Office.WordAddin.Tests
+{
+    /// <summary>Puts the process-global settings back as they were, saved.</summary>
+    internal sealed class SavedSettings : IDisposable
+    {
+        private readonly Dictionary<PropertyInfo, object> values = typeof(SettingsFacade).GetProperties().ToDictionary(p => p, p => p.GetValue(MainController.Instance.Settings));
+
+        public void Dispose()
+        {
+            foreach (KeyValuePair<PropertyInfo, object> value in values)
+                value.Key.SetValue(MainController.Instance.Settings, value.Value);
+            MainController.Instance.Settings.Save();
+            MainController.Instance.ActProfile = null;
+        }
+    }
+
+    public class PreferencesTests
+    {
+        /// <summary>Writes a profile and makes it the one in use.</summary>
+        private static string SavedProfile(string folder, Action<Profile> fill)
+        {
+            Profile profile = new Profile { SavePath = Path.Combine(folder, Guid.NewGuid().ToString("N") + ".ppw") };
+            // Loading the file sets UsedProfile to the one it holds.
+            MainController.Instance.Settings.UsedProfile = profile.SavePath;
+            fill(profile);
+            profile.SaveBinary();
+            return profile.SavePath;
+        }
+
+        private static Word.Application Word(string folder)
+        {
+            return TestDocuments.StartWord(TestDocuments.WriteDocx(folder, "Brief.docx", new Dictionary<string, string>(), new[] { "Hallo" }));
+        }
+
+        private static CommandBarButton Optionen(Word.Application word)
+        {
+            CommandBarPopup popup = (CommandBarPopup)word.CommandBars.ActiveMenuBar.FindControl(MsoControlType.msoControlPopup, Type.Missing, "EvlavelMenu", true, true);
+            return popup.Controls.OfType<CommandBarButton>().Single(b => b.Caption == "Optionen");
+        }
+
+        private static Button Button(Control parent, string text)
+        {
+            return parent.Controls.OfType<Button>().FirstOrDefault(b => b.Text == text)
+                ?? parent.Controls.Cast<Control>().Select(c => Button(c, text)).FirstOrDefault(b => b != null);
+        }
+
+        [Fact]
+        public void OptionenSavesEachTabsChangeIntoTheProfileFileAndTheSettings()
+        {
+            using (new SavedSettings())
+            {
+                string folder = TestDocuments.TempFolder();
+                string ppw = SavedProfile(folder, p => p.Logos.Add(new Logo { Bezeichnung = "Kopf" }));
+                Word.Application word = Word(folder);
+
+                using (new DialogAnswerer(f =>
+                {
+                    Preferences prefs = (Preferences)f;
+                    prefs.TabAllgemein.checkBoxAutoClose.Checked = true;
+                    prefs.TabE_Mail.textBoxMailEinleitungstext.Text = "anbei erhalten Sie";
+                    prefs.TabFax.textBoxFaxBetreffPrefix.Text = "FAX:";
+                    ((Logo)prefs.MyProfile.Logos[0]).LogoEdit.textBoxBezeichnung.Text = "Fuß";
+                    prefs.TabPersonalSettings.textBoxAbsenderName.Text = "Erika Muster";
+                    prefs.TabPDF.HasPdfBackground = true;
+                    prefs.TabPDF.PdfBackgroundPath = Path.Combine(folder, "hintergrund.pdf");
+                    prefs.TabProfile.comboBoxSprache.SelectedIndex = 1;
+                    Button(prefs, "OK").PerformClick();
+                }))
+                    Optionen(word).Execute();
+
+                Assert.Equal("Erika Muster", MainController.Instance.Settings.AbsenderName);
+                Assert.Equal("en", MainController.Instance.Settings.Sprache);
+                Assert.Equal(ppw, MainController.Instance.ActProfile.SavePath);
+                Profile saved = Profile.LoadBinaryProfile(ppw);
+                Assert.True(saved.AllgemeinDocumentAutoClose);
+                Assert.Equal("anbei erhalten Sie", saved.MailEinleitungstext);
+                Assert.Equal("FAX:", saved.FaxBetreffPrefix);
+                Assert.Equal("Fuß", ((Logo)Assert.Single(saved.Logos)).Bezeichnung);
+                Assert.True(saved.HasPdfBackground);
+                Assert.Equal(Path.Combine(folder, "hintergrund.pdf"), saved.PdfBackgroundPath);
+                Assert.Equal("en", saved.Sprache);
+            }
+        }
+
+        [Fact]
+        public void PasswordOpensTheOptionsOnlyWhenItsMD5IsTheProfilesPassword()
+        {
+            using (new SavedSettings())
+            {
+                string folder = TestDocuments.TempFolder();
+                SavedProfile(folder, p => { p.NeedsPassword = true; p.Password = Utilities.MD5("geheim"); });
+                Word.Application word = Word(folder);
+
+                foreach (string entry in new[] { "geheim", "falsch" })
+                {
+                    using (DialogAnswerer answerer = new DialogAnswerer(f =>
+                    {
+                        PasswordForm passwordForm = f as PasswordForm;
+                        if (passwordForm != null)
+                            passwordForm.Password = entry;
+                        f.DialogResult = DialogResult.OK;
+                    }))
+                    {
+                        Optionen(word).Execute();
+                        Assert.Equal(entry == "geheim" ? new[] { "Passwort: ", "Optionen: " } : new[] { "Passwort: ", "Fehler: Das Passwort ist falsch!" }, answerer.Seen);
+                    }
+                }
+            }
+        }
+
+        [Fact]
+        public void LadenReplacesTheProfileAndEveryTabShowsTheLoadedOne()
+        {
+            using (new SavedSettings())
+            {
+                string folder = TestDocuments.TempFolder();
+                string ppw = SavedProfile(folder, p => { p.FaxBetreffPrefix = "FAX:"; p.Sprache = "cs"; p.Logos.Add(new Logo { Bezeichnung = "Kopf" }); });
+                Word(folder);
+                using (Preferences prefs = new Preferences(new Profile()))
+                {
+                    prefs.Show();
+                    TabPage page = (TabPage)prefs.TabProfile.Parent;
+                    ((TabControl)page.Parent).SelectedTab = page;
+                    using (new DialogAnswerer(f =>
+                    {
+                        f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = ppw;
+                        Button(f, "Open").PerformClick();
+                    }))
+                        Button(prefs.TabProfile, "Laden...").PerformClick();
+
+                    Assert.Equal(ppw, prefs.MyProfile.SavePath);
+                    Assert.Equal(ppw, prefs.TabProfile.textBoxProfil.Text);
+                    Assert.Equal(2, prefs.TabProfile.comboBoxSprache.SelectedIndex);
+                    Assert.Equal("FAX:", prefs.TabFax.FaxBetreffPrefix);
+                    Assert.Equal("Kopf", ((Logo)prefs.MyProfile.Logos[0]).LogoEdit.textBoxBezeichnung.Text);
+                }
+            }
+        }
+    }
+}
