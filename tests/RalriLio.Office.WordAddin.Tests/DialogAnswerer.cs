@@ -53,7 +53,16 @@ namespace RalriLio.Office.WordAddin.Tests
                 }
                 lock (Seen)
                     Seen.Add(form.Text + ": " + MessageText(form));
-                form.BeginInvoke(new Action(() => answer(form)));
+                form.BeginInvoke(new Action(() =>
+                {
+                    try { answer(form); }
+                    catch (Exception ex)
+                    {
+                        lock (Seen)
+                            Seen.Add("answer failed: " + ex);
+                        form.DialogResult = DialogResult.Cancel;
+                    }
+                }));
             }
         }
 

@@ -17,8 +17,9 @@ using Xunit;
 namespace RalriLio.Office.WordAddin.Tests
 {
     /// <summary>"PDF erstellen und mailen" on each engine, from the menu on a stand-in Word.</summary>
-    public class PdfJobTests
+    public class PdfJobTests : IDisposable
     {
+        private readonly SavedSettings saved = new SavedSettings();
         private const string Entry = "&PDF erstellen und mailen";
 
         private readonly string folder = TestDocuments.TempFolder();
@@ -38,6 +39,11 @@ namespace RalriLio.Office.WordAddin.Tests
             settings.EigeneSignatur = "Max Mustermann";
             settings.AbsenderEmail = "absender@example.org";
             settings.CurrentSelectedPrinter = "";
+        }
+
+        public void Dispose()
+        {
+            saved.Dispose();
         }
 
         /// <summary>Saves the profile as the one in use and returns it.</summary>
