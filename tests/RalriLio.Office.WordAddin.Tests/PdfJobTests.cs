@@ -19,7 +19,7 @@ namespace RalriLio.Office.WordAddin.Tests
     /// <summary>"PDF erstellen und mailen" on each engine, from the menu on a stand-in Word.</summary>
     public class PdfJobTests : IDisposable
     {
-        private readonly SavedSettings saved = new SavedSettings();
+        private readonly DefaultSettings saved = new DefaultSettings();
         private const string Entry = "&PDF erstellen und mailen";
 
         private readonly string folder = TestDocuments.TempFolder();

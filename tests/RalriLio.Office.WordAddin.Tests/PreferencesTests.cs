@@ -12,16 +12,18 @@ using Word = Microsoft.Office.Interop.Word;
 
 namespace RalriLio.Office.WordAddin.Tests
 {
-    /// <summary>Puts the process-global settings back as they were, saved.</summary>
-    internal sealed class SavedSettings : IDisposable
+    /// <summary>Starts and ends a test with the process-global settings at their defaults.</summary>
+    internal sealed class DefaultSettings : IDisposable
     {
-        private readonly Dictionary<PropertyInfo, object> values = typeof(SettingsFacade).GetProperties().ToDictionary(p => p, p => p.GetValue(MainController.Instance.Settings));
+        public DefaultSettings()
+        {
+            Properties.Settings.Default.Reset();
+            MainController.Instance.ActProfile = null;
+        }
 
         public void Dispose()
         {
-            foreach (KeyValuePair<PropertyInfo, object> value in values)
-                value.Key.SetValue(MainController.Instance.Settings, value.Value);
-            MainController.Instance.Settings.Save();
+            Properties.Settings.Default.Reset();
             MainController.Instance.ActProfile = null;
         }
     }
@@ -59,7 +61,7 @@ namespace RalriLio.Office.WordAddin.Tests
         [Fact]
         public void OptionenSavesEachTabsChangeIntoTheProfileFileAndTheSettings()
         {
-            using (new SavedSettings())
+            using (new DefaultSettings())
             {
                 string folder = TestDocuments.TempFolder();
                 string ppw = SavedProfile(folder, p => p.Logos.Add(new Logo { Bezeichnung = "Kopf" }));
@@ -97,7 +99,7 @@ namespace RalriLio.Office.WordAddin.Tests
         [Fact]
         public void PasswordOpensTheOptionsOnlyWhenItsMD5IsTheProfilesPassword()
         {
-            using (new SavedSettings())
+            using (new DefaultSettings())
             {
                 string folder = TestDocuments.TempFolder();
                 SavedProfile(folder, p => { p.NeedsPassword = true; p.Password = Utilities.MD5("geheim"); });
@@ -123,7 +125,7 @@ namespace RalriLio.Office.WordAddin.Tests
         [Fact]
         public void LadenReplacesTheProfileAndEveryTabShowsTheLoadedOne()
         {
-            using (new SavedSettings())
+            using (new DefaultSettings())
             {
                 string folder = TestDocuments.TempFolder();
                 string ppw = SavedProfile(folder, p => { p.FaxBetreffPrefix = "FAX:"; p.Sprache = "cs"; p.Logos.Add(new Logo { Bezeichnung = "Kopf" }); });

@@ -21,7 +21,7 @@ namespace RalriLio.Office.WordAddin.Tests
         [Fact]
         public void XmlKeepsLogosAndKeepsMappingsOnlyWhenMappingIsActive()
         {
-            using (new SavedSettings())
+            using (new DefaultSettings())
             {
                 MainController.Instance.Settings.Sprache = "de";
                 string folder = TestDocuments.TempFolder();
@@ -64,7 +64,7 @@ namespace RalriLio.Office.WordAddin.Tests
         [Fact]
         public void RefusedTypeEmptyOrBrokenFileGivesTheAddinsMessageAndOrCreateNewFallsBack()
         {
-            using (new SavedSettings())
+            using (new DefaultSettings())
             {
                 string folder = TestDocuments.TempFolder();
                 string refused = Path.Combine(folder, "fremd.ppw");
