@@ -19,6 +19,7 @@ namespace RalriLio.Office.WordAddin.Tests
     {
         private readonly Action<Form> answer;
         private readonly HashSet<Form> handled = new HashSet<Form>();
+        private readonly Dictionary<Form, DateTime> shown = new Dictionary<Form, DateTime>();
         private readonly System.Threading.Timer timer;
         public readonly List<string> Seen = new List<string>();
 
@@ -48,7 +49,10 @@ namespace RalriLio.Office.WordAddin.Tests
                     continue;
                 lock (handled)
                 {
-                    if (!handled.Add(form))
+                    // A dialog is answered once, when it has been showing for a while.
+                    if (!shown.ContainsKey(form))
+                        shown[form] = DateTime.Now;
+                    if (DateTime.Now - shown[form] < TimeSpan.FromMilliseconds(500) || !handled.Add(form))
                         continue;
                 }
                 lock (Seen)

@@ -83,7 +83,7 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs
 
         private void buttonLaden_Click(object sender, EventArgs e)
         {
-            using (OpenFileDialog open = new OpenFileDialog { Filter = "PPW (*.PPW) | *.ppw" })
+            using (OpenFileDialog open = new OpenFileDialog { Filter = "PPW (*.PPW) | *.ppw", InitialDirectory = Environment.CurrentDirectory })
             {
                 if (open.ShowDialog(this) != DialogResult.OK)
                     return;
