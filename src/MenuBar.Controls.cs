@@ -30,30 +30,20 @@ namespace RalriLio.Office.WordAddin
       popup.Caption = this.menuCaption;
       popup.Tag = this.menuTag;
 
-      this.menuCommand = (CommandBarButton)popup.Controls.Add((object)MsoControlType.msoControlButton, Type.Missing, Type.Missing, Type.Missing, (object)true);
-      this.menuCommand.Caption = this.menuPDFErstellen;
-      this.menuCommand.Style = MsoButtonStyle.msoButtonCaption;
-      this.menuCommand.Click += new _CommandBarButtonEvents_ClickEventHandler(this.menuCommand_Click);
+      this.menuCommand = this.AddButton(popup, this.menuPDFErstellen, this.menuCommand_Click);
+      this.Button_Fax = this.AddButton(popup, "PDF erstellen und faxen", this.Button_Fax_Click);
+      this.Button_HtmlMail = this.AddButton(popup, "Als HTML-Mail senden", this.Button_HtmlMail_Click);
+      this.Button_DoSettings = this.AddButton(popup, this.menuSettingsAufrufen, this.Button_DoSettings_Click);
+      this.Button_Optionen = this.AddButton(popup, "Optionen", this.Button_Optionen_Click);
+    }
 
-      this.Button_Fax = (CommandBarButton)popup.Controls.Add((object)MsoControlType.msoControlButton, Type.Missing, Type.Missing, Type.Missing, (object)true);
-      this.Button_Fax.Caption = "PDF erstellen und faxen";
-      this.Button_Fax.Style = MsoButtonStyle.msoButtonCaption;
-      this.Button_Fax.Click += new _CommandBarButtonEvents_ClickEventHandler(this.Button_Fax_Click);
-
-      this.Button_HtmlMail = (CommandBarButton)popup.Controls.Add((object)MsoControlType.msoControlButton, Type.Missing, Type.Missing, Type.Missing, (object)true);
-      this.Button_HtmlMail.Caption = "Als HTML-Mail senden";
-      this.Button_HtmlMail.Style = MsoButtonStyle.msoButtonCaption;
-      this.Button_HtmlMail.Click += new _CommandBarButtonEvents_ClickEventHandler(this.Button_HtmlMail_Click);
-
-      this.Button_DoSettings = (CommandBarButton)popup.Controls.Add((object)MsoControlType.msoControlButton, Type.Missing, Type.Missing, Type.Missing, (object)true);
-      this.Button_DoSettings.Caption = this.menuSettingsAufrufen;
-      this.Button_DoSettings.Style = MsoButtonStyle.msoButtonCaption;
-      this.Button_DoSettings.Click += new _CommandBarButtonEvents_ClickEventHandler(this.Button_DoSettings_Click);
-
-      this.Button_Optionen = (CommandBarButton)popup.Controls.Add((object)MsoControlType.msoControlButton, Type.Missing, Type.Missing, Type.Missing, (object)true);
-      this.Button_Optionen.Caption = "Optionen";
-      this.Button_Optionen.Style = MsoButtonStyle.msoButtonCaption;
-      this.Button_Optionen.Click += new _CommandBarButtonEvents_ClickEventHandler(this.Button_Optionen_Click);
+    private CommandBarButton AddButton(CommandBarPopup popup, string caption, _CommandBarButtonEvents_ClickEventHandler click)
+    {
+      CommandBarButton button = (CommandBarButton)popup.Controls.Add((object)MsoControlType.msoControlButton, Type.Missing, Type.Missing, Type.Missing, (object)true);
+      button.Caption = caption;
+      button.Style = MsoButtonStyle.msoButtonCaption;
+      button.Click += click;
+      return button;
     }
 
     /// <summary>

@@ -9,13 +9,11 @@ namespace RalriLio.Office.WordAddin
     /// <summary>
     /// Edits the active document's type and texts.
     /// </summary>
-    public class PPVorlageEdit : Form
+    public class PPVorlageEdit : DialogForm
     {
         private ComboBox comboBoxDokumenttyp;
         private TextBox textBoxDokumentbezeichnung;
         private TextBox textBoxEinleitungstext;
-        private Button buttonOK;
-        private Button buttonCancel;
 
         public PPVorlageEdit()
         {
@@ -26,23 +24,13 @@ namespace RalriLio.Office.WordAddin
             this.textBoxDokumentbezeichnung = new TextBox { Text = current.VarText, Location = new Point(12, 88), Size = new Size(400, 22) };
             Label labelEinleitungstext = new Label { Text = MultiLang.ml.ml_string(152, "Einleitungstext der E-Mail:"), Location = new Point(12, 120), Size = new Size(400, 20) };
             this.textBoxEinleitungstext = new TextBox { Text = current.EmailBody, Multiline = true, ScrollBars = ScrollBars.Vertical, Location = new Point(12, 142), Size = new Size(400, 120) };
-            this.buttonOK = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(12, 276), Size = new Size(90, 26) };
-            this.buttonCancel = new Button { Text = MultiLang.ml.ml_string(144, "Abbrechen"), DialogResult = DialogResult.Cancel, Location = new Point(110, 276), Size = new Size(90, 26) };
             foreach (DocumentDataBase type in DocumentFactory.GetList())
             {
                 this.comboBoxDokumenttyp.Items.Add(type);
                 if (type.DocType == current.DocType)
                     this.comboBoxDokumenttyp.SelectedItem = type;
             }
-            this.Text = MultiLang.ml.ml_string(153, "Dokumentvorlage bearbeiten");
-            this.ClientSize = new Size(424, 314);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.StartPosition = FormStartPosition.CenterScreen;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
-            this.AcceptButton = this.buttonOK;
-            this.CancelButton = this.buttonCancel;
-            this.Controls.AddRange(new Control[] { labelDokumenttyp, this.comboBoxDokumenttyp, labelDokumentbezeichnung, this.textBoxDokumentbezeichnung, labelEinleitungstext, this.textBoxEinleitungstext, this.buttonOK, this.buttonCancel });
+            this.SetUpDialog(MultiLang.ml.ml_string(153, "Dokumentvorlage bearbeiten"), new Size(424, 314), 276, labelDokumenttyp, this.comboBoxDokumenttyp, labelDokumentbezeichnung, this.textBoxDokumentbezeichnung, labelEinleitungstext, this.textBoxEinleitungstext);
         }
 
         public static void Open()

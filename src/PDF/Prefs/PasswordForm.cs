@@ -6,7 +6,7 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs
     /// <summary>
     /// Asks for the password of a profile that needs one before the options open.
     /// </summary>
-    public class PasswordForm : Form
+    public class PasswordForm : DialogForm
     {
         private TextBox textBoxPassword;
 
@@ -14,17 +14,7 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs
         {
             Label label = new Label { Text = "Passwort:", Location = new Point(12, 12), Size = new Size(300, 20) };
             this.textBoxPassword = new TextBox { UseSystemPasswordChar = true, Location = new Point(12, 36), Size = new Size(300, 22) };
-            Button buttonOK = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(12, 70), Size = new Size(90, 26) };
-            Button buttonCancel = new Button { Text = MultiLang.ml.ml_string(144, "Abbrechen"), DialogResult = DialogResult.Cancel, Location = new Point(110, 70), Size = new Size(90, 26) };
-            this.Text = "Passwort";
-            this.ClientSize = new Size(324, 108);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.StartPosition = FormStartPosition.CenterScreen;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
-            this.AcceptButton = buttonOK;
-            this.CancelButton = buttonCancel;
-            this.Controls.AddRange(new Control[] { label, this.textBoxPassword, buttonOK, buttonCancel });
+            this.SetUpDialog("Passwort", new Size(324, 108), 70, label, this.textBoxPassword);
         }
 
         public string Password
