@@ -61,11 +61,7 @@ namespace Microsoft.Office.Core
 
         internal CommandBarControls(CommandBar owner) { this.owner = owner; }
 
-        public int Count { get { return items.Count; } }
-
-        public CommandBarControl this[int index] { get { return items[index - 1]; } }
-
-        /// <summary>Adds a popup or a button at the end, or before the 1-based Before.</summary>
+        /// <summary>Adds a popup or a button at the end.</summary>
         public CommandBarControl Add(object Type, object Id, object Parameter, object Before, object Temporary)
         {
             CommandBarControl control;
@@ -74,10 +70,7 @@ namespace Microsoft.Office.Core
             else
                 control = new CommandBarButton();
             control.Parent = this;
-            if (Before is int && (int)Before >= 1 && (int)Before <= items.Count)
-                items.Insert((int)Before - 1, control);
-            else
-                items.Add(control);
+            items.Add(control);
             return control;
         }
 
@@ -91,8 +84,6 @@ namespace Microsoft.Office.Core
         internal CommandBarControls Parent;
         public string Caption { get; set; }
         public string Tag { get; set; }
-        public bool Visible { get; set; } = true;
-        public bool BeginGroup { get; set; }
         public abstract MsoControlType Type { get; }
 
         public void Delete(object Temporary)
@@ -130,18 +121,15 @@ namespace Microsoft.Office.Core
     {
         public string Name { get; set; }
         public object Value { get; set; }
-        public MsoDocProperties Type { get; set; }
     }
 
     public class DocumentProperties : IEnumerable
     {
         private readonly List<DocumentProperty> items = new List<DocumentProperty>();
 
-        public int Count { get { return items.Count; } }
-
         public DocumentProperty Add(string Name, bool LinkToContent, object Type, object Value, object LinkSource = null)
         {
-            DocumentProperty property = new DocumentProperty { Name = Name, Value = Value, Type = Type is MsoDocProperties ? (MsoDocProperties)Type : MsoDocProperties.msoPropertyTypeString };
+            DocumentProperty property = new DocumentProperty { Name = Name, Value = Value };
             items.Add(property);
             return property;
         }

@@ -3,7 +3,6 @@
 // attachments copied beside it. Only the members that the add-in calls. Not Outlook itself: it
 // sends nothing and has no signature menu.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
@@ -39,10 +38,8 @@ namespace Microsoft.Office.Interop.Outlook
         public Accounts Accounts { get { return accounts; } }
     }
 
-    public class Accounts : IEnumerable
+    public class Accounts
     {
-        public int Count { get { return 0; } }
-        public IEnumerator GetEnumerator() { yield break; }
     }
 
     public interface _MailItem

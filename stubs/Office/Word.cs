@@ -288,8 +288,6 @@ namespace Microsoft.Office.Interop.Word
 
         internal Shapes(Document doc) { this.doc = doc; }
 
-        public int Count { get { return items.Count; } }
-
         /// <summary>Adds a picture anchored at Anchor's page; without Width and Height it keeps the
         /// image's own size at 96 dpi.</summary>
         public Shape AddPicture(string FileName, ref object LinkToFile, ref object SaveWithDocument, ref object Left,
