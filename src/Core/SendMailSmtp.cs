@@ -52,6 +52,7 @@ namespace RalriLio.Office.WordAddin.Core
 
                 client.Send(message);
                 message.Dispose();
+                data.Dispose();
                 System.Windows.Forms.MessageBox.Show(MultiLang.ml.ml_string(124,"Ihre Nachricht wurde erfolgreich gesendet!"), "Nachricht versendet", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
             }
             catch (Exception e)

@@ -163,7 +163,7 @@ namespace RalriLio.Office.WordAddin.Tests
         }
 
         [Fact]
-        public void DirektSendsTheMailWithThePdfOverSmtp()
+        public void DirektSendsEachMailOfASessionWithItsPdfOverSmtp()
         {
             SaveProfile(p => { p.EmailEngine = Constants.EmailEngine.Direkt; p.CustomMailServer = "127.0.0.1"; });
             ThisAddIn addIn = TestDocuments.StartAddIn(Invoice());
@@ -183,6 +183,17 @@ namespace RalriLio.Office.WordAddin.Tests
             Assert.Contains("Subject: Rechnung 1001", mail);
             Assert.Contains("application/pdf; name=\"Rechnung 1001.pdf\"", mail);
             Assert.Equal("Sehr geehrte Frau Muster,\n\nEinleitung\n\nMit freundlichen Grüßen\nMax Mustermann\n", body);
+
+            // The same document mailed again: the first mail has let go of its PDF.
+            received.Clear();
+            server = SmtpServer(received);
+            using (new DialogAnswerer())
+            {
+                TestDocuments.RunMenu(addIn, Entry);
+                Assert.True(server.Join(10000));
+            }
+            string attachment = Regex.Match(received.ToString(), @"application/pdf.*\n(?:.+\n)*\n([\w+/=\n]+)").Groups[1].Value;
+            Assert.Contains("(Seite eins)", Encoding.ASCII.GetString(new PdfReader(Convert.FromBase64String(attachment)).GetPageContent(1)));
         }
 
         [Fact]
