@@ -144,7 +144,7 @@ namespace RalriLio.Office.WordAddin.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("de")]
         public string Sprache {
             get {
                 return ((string)(this["Sprache"]));

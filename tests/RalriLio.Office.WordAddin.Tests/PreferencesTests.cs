@@ -97,6 +97,46 @@ namespace RalriLio.Office.WordAddin.Tests
         }
 
         [Fact]
+        public void OptionenOnANewProfileKeepsTheLanguageInUseAndSavesATypedBackgroundPath()
+        {
+            using (new DefaultSettings())
+            {
+                string folder = TestDocuments.TempFolder();
+                string ppw = Path.Combine(folder, "neu.ppw"), background = Path.Combine(folder, "hintergrund.pdf");
+                Word.Application word = Word(folder);
+                Assert.Equal(new[] { "Alle Seiten", "Erste Seite", "Folgende Seiten" },
+                    new LogoEdit(new Logo()).Controls.OfType<ComboBox>().Single().Items.Cast<object>().Select(i => i.ToString()));
+
+                using (new DialogAnswerer(f =>
+                {
+                    Preferences prefs = f as Preferences;
+                    if (prefs == null)
+                    {
+                        // The save dialog asks for the new profile's file.
+                        f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = ppw;
+                        Button(f, "Save").PerformClick();
+                        return;
+                    }
+                    TabPage page = (TabPage)prefs.TabPDF.Parent;
+                    ((TabControl)page.Parent).SelectedTab = page;
+                    prefs.TabPDF.HasPdfBackground = true;
+                    TextBox box = prefs.TabPDF.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<FileSelector>()).Single().textBoxPath;
+                    box.Focus();
+                    box.Text = background;
+                    box.Modified = true;
+                    Button(prefs, "OK").Focus();
+                    Button(prefs, "OK").PerformClick();
+                }))
+                    Optionen(word).Execute();
+
+                Assert.Equal("de", MainController.Instance.Settings.Sprache);
+                string xml = File.ReadAllText(ppw);
+                Assert.Contains("<Sprache>de</Sprache>", xml);
+                Assert.Contains("<PdfBackgroundPath>" + background + "</PdfBackgroundPath>", xml);
+            }
+        }
+
+        [Fact]
         public void PasswordOpensTheOptionsOnlyWhenItsMD5IsTheProfilesPassword()
         {
             using (new DefaultSettings())

@@ -27,6 +27,7 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs
             this.textBoxPath = new TextBox { Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top };
             this.buttonBrowse = new Button { Text = "...", Anchor = AnchorStyles.Right | AnchorStyles.Top, CausesValidation = false };
             this.buttonBrowse.Click += new EventHandler(this.buttonBrowse_Click);
+            this.textBoxPath.Validated += new EventHandler(this.textBoxPath_Validated);
             this.Size = new Size(300, 24);
             this.textBoxPath.SetBounds(0, 1, 264, 22);
             this.buttonBrowse.SetBounds(268, 0, 32, 24);
@@ -47,6 +48,18 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs
         {
             get { return this.textBoxPath.Text; }
             set { this.textBoxPath.Text = value; }
+        }
+
+        /// <summary>A path typed into the box counts as chosen once the box is left.</summary>
+        private void textBoxPath_Validated(object sender, EventArgs e)
+        {
+            if (!this.textBoxPath.Modified)
+                return;
+            this.textBoxPath.Modified = false;
+            if (this.Mode == OperationMode.FolderMode && this.FolderSelectedEvent != null)
+                this.FolderSelectedEvent(this, new FolderSelectorEventArgs(this.FilePath));
+            else if (this.Mode == OperationMode.FileMode && this.FileSelectedEvent != null)
+                this.FileSelectedEvent(this, new FileSelectorEventArgs(this.FilePath));
         }
 
         private void buttonBrowse_Click(object sender, EventArgs e)

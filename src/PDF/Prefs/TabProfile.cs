@@ -69,7 +69,7 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs
         {
             base.LoadData(profile);
             textBoxProfil.Text = profile.SavePath;
-            comboBoxSprache.SelectedIndex = Array.IndexOf(new[] { "de", "en", "cs", "sl" }, profile.Sprache);
+            comboBoxSprache.SelectedIndex = Array.IndexOf(new[] { "de", "en", "cs", "sl" }, string.IsNullOrEmpty(profile.Sprache) ? MainController.Instance.Settings.Sprache : profile.Sprache);
             checkBoxMappingActive.Checked = profile.MappingActive;
             listBoxMappings.Items.Clear();
             foreach (ProfileMapping mapping in profile.ProfileMappings)
