@@ -56,9 +56,18 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs
             if (!this.textBoxPath.Modified)
                 return;
             this.textBoxPath.Modified = false;
-            if (this.Mode == OperationMode.FolderMode && this.FolderSelectedEvent != null)
-                this.FolderSelectedEvent(this, new FolderSelectorEventArgs(this.FilePath));
-            else if (this.Mode == OperationMode.FileMode && this.FileSelectedEvent != null)
+            this.RaiseSelected();
+        }
+
+        /// <summary>Raises the mode's event with the path in the box.</summary>
+        private void RaiseSelected()
+        {
+            if (this.Mode == OperationMode.FolderMode)
+            {
+                if (this.FolderSelectedEvent != null)
+                    this.FolderSelectedEvent(this, new FolderSelectorEventArgs(this.FilePath));
+            }
+            else if (this.FileSelectedEvent != null)
                 this.FileSelectedEvent(this, new FileSelectorEventArgs(this.FilePath));
         }
 
@@ -72,8 +81,7 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs
                     if (dialog.ShowDialog(this) != DialogResult.OK)
                         return;
                     this.FilePath = dialog.SelectedPath;
-                    if (this.FolderSelectedEvent != null)
-                        this.FolderSelectedEvent(this, new FolderSelectorEventArgs(dialog.SelectedPath));
+                    this.RaiseSelected();
                 }
             }
             else
@@ -90,8 +98,7 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs
                     if (dialog.ShowDialog(this) != DialogResult.OK)
                         return;
                     this.FilePath = dialog.FileName;
-                    if (this.FileSelectedEvent != null)
-                        this.FileSelectedEvent(this, new FileSelectorEventArgs(dialog.FileName));
+                    this.RaiseSelected();
                 }
             }
         }
