@@ -61,7 +61,6 @@ namespace RalriLio.Office.WordAddin
     /// </summary>
     public static List<Constants.PDFEngine> getInstalledPDFEngines()
     {
-      Word.Document activeDocument = _Application.ActiveDocument;
       InstalledPDFEngines.Clear();
       if (Utilities.getInstalledPrinters().Count > 0)
         InstalledPDFEngines.Add(Constants.PDFEngine.Printer);

@@ -112,13 +112,13 @@ namespace RalriLio.Office.WordAddin.Core
 
         private void SetExtension(System.Drawing.Imaging.ImageFormat fmt)
         {
-            if (fmt == System.Drawing.Imaging.ImageFormat.Jpeg)
+            if (fmt.Equals(System.Drawing.Imaging.ImageFormat.Jpeg))
             {
                 _extension = ".jpg";
                 return;
             }
 
-            if (fmt == System.Drawing.Imaging.ImageFormat.Gif)
+            if (fmt.Equals(System.Drawing.Imaging.ImageFormat.Gif))
             {
                 _extension = ".gif";
                 return;

@@ -92,10 +92,9 @@ namespace RalriLio.Office.WordAddin.Core
                 }
                 else if (MainController.Instance.Settings.SignaturTyp == 0)  // eigene Signatur
                 {
-                    // Normalises stored line breaks so the later replace with <br> catches them;
-                    // this also rewrites the stored setting.
-                    MainController.Instance.Settings.EigeneSignatur = MainController.Instance.Settings.EigeneSignatur.Replace("\n", Environment.NewLine);
-                    emailText += MainController.Instance.Settings.EigeneSignatur;
+                    // Normalises the signature's line breaks so the later replace with <br> catches
+                    // them; the stored setting stays as it is.
+                    emailText += MainController.Instance.Settings.EigeneSignatur.Replace("\n", Environment.NewLine);
                 }
 
                 // find insert position

@@ -19,6 +19,7 @@ namespace RalriLio.Office.WordAddin.Core
         /// </summary>
         public override void SendEmailWithAttachement(string an, string von, string betreff, string emailText, string fileName)
         {
+            Attachment data = null;
             try
             {
                 SmtpClient client = new SmtpClient();
@@ -46,19 +47,25 @@ namespace RalriLio.Office.WordAddin.Core
                 // The signature follows the text directly, then a line break.
                 sbText.AppendLine(signatur);
                 message.Body = sbText.ToString();
-                Attachment data = new Attachment(fileName);
+                data = new Attachment(fileName);
 
                 message.Attachments.Add(data);
 
                 client.Send(message);
-                message.Dispose();
-                data.Dispose();
                 System.Windows.Forms.MessageBox.Show(MultiLang.ml.ml_string(124,"Ihre Nachricht wurde erfolgreich gesendet!"), "Nachricht versendet", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
             }
             catch (Exception e)
             {
                 logger.Fatal("Die E-Mail konnte nicht über den SMTP - Server versendet werden.", e);
                 System.Windows.Forms.MessageBox.Show(MultiLang.ml.ml_string(97,"Fehler beim Versenden der E-Mail:\n") + e.Message);
+            }
+            finally
+            {
+                // Also when sending fails, the attachment lets go of the PDF.
+                if (message != null)
+                    message.Dispose();
+                if (data != null)
+                    data.Dispose();
             }
         }
     }

@@ -201,18 +201,17 @@ namespace RalriLio.Office.WordAddin.HTML
                 }
                 else if (MainController.Instance.Settings.SignaturTyp == (int)Constants.SignaturTyp.Eigene)
                 {
-                    // This overwrites the stored setting, so every later send sees the already
-                    // converted line breaks.
-                    MainController.Instance.Settings.EigeneSignatur = MainController.Instance.Settings.EigeneSignatur.Replace("\n", Environment.NewLine);
-                    emailText = emailText + MainController.Instance.Settings.EigeneSignatur;
+                    // The stored setting stays as it is; only the mail's copy gets the line breaks.
+                    emailText = emailText + MainController.Instance.Settings.EigeneSignatur.Replace("\n", Environment.NewLine);
                 }
 
                 // The insert position is computed from the body as it is now, which includes any
-                // signature div, so the document content lands at its start.
+                // signature div, so the mail text and then the document content land at its start.
                 int pos = this.findInsertPosition(mailItem.HTMLBody);
 
                 string documentContent = this.OpenDoc(MainController.Instance.Settings.PDFOutputPath + "\\" + documentData.PDFFilename);
-                mailItem.HTMLBody = mailItem.HTMLBody.Insert(pos, documentContent);
+                string mailText = new StringBuilder("<p class=MsoNormal>").Append(emailText.Replace(Environment.NewLine, "<br>")).Append("</p>").ToString();
+                mailItem.HTMLBody = mailItem.HTMLBody.Insert(pos, mailText + documentContent);
 
                 // This runs only when the ZKO signature was requested but the menu control was
                 // missing.

@@ -287,7 +287,20 @@ namespace RalriLio.Office.WordAddin.Tests
             string draft = File.ReadAllText(Directory.GetFiles(drafts, "*.txt").Single());
             Assert.Contains("To: kunde@example.org", draft);
             Assert.Contains("Subject: Rechnung 1001", draft);
-            Assert.Matches("<body><html><body><p>Seite eins</p><p>Seite zwei</p><p>Seite drei</p></body></html></body>.*Gruß aus dem Büro", draft);
+            Assert.Matches("<body><p class=MsoNormal>Sehr geehrte Frau Muster,.*Einleitung.*Mit freundlichen Grüßen.*</p><html><body><p>Seite eins</p><p>Seite zwei</p><p>Seite drei</p></body></html></body>.*Gruß aus dem Büro", draft);
+        }
+
+        [Fact]
+        public void HtmlMailBodyHoldsTheMailTextAndTheOwnSignatureBeforeTheDocument()
+        {
+            SaveProfile(p => p.EmailEngine = Constants.EmailEngine.MSOutlook);
+            ThisAddIn addIn = TestDocuments.StartAddIn(Invoice());
+
+            using (new DialogAnswerer())
+                TestDocuments.RunMenu(addIn, "Als HTML-Mail senden");
+
+            string draft = File.ReadAllText(Directory.GetFiles(drafts, "*.txt").Single());
+            Assert.Matches("<body><p class=MsoNormal>Sehr geehrte Frau Muster,.*Einleitung.*Mit freundlichen Grüßen.*Max Mustermann</p><html><body><p>Seite eins</p>", draft);
         }
 
         [Fact]
