@@ -33,6 +33,9 @@ namespace RalriLio.Office.WordAddin
             MainController.Instance.ActProfile = Profile.LoadBinaryProfile(MainController.Instance.Settings.UsedProfile);
             string docType = Utilities.GetPropValue("PP_Addin_Mapping_Aukopf_Gruppe", doc);
             string docCategory = Utilities.GetPropValue("PP_Addin_Mapping_Aukopf_Kategorie", doc);
+            // Mappings count only while mapping is active.
+            if (!MainController.Instance.ActProfile.MappingActive)
+                return;
             // The first mapping whose keyword equals the group or the category wins. A failed load
             // also stops the search, leaving the default profile active.
             foreach (ProfileMapping mapping in MainController.Instance.ActProfile.ProfileMappings)

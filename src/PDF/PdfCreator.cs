@@ -117,9 +117,9 @@ namespace RalriLio.Office.WordAddin.PDF
             }
             finally
             {
-                // The finally block always makes Word visible and active again, even after an
-                // error.
-                pr.Hide();
+                // The finally block always closes the progress form and makes Word visible and
+                // active again, even after an error.
+                pr.Close();
                 Utilities.Application.Visible = true;
                 Utilities.Application.Activate();
             }
@@ -367,9 +367,10 @@ namespace RalriLio.Office.WordAddin.PDF
                 if (profile.DeleteLogosAfterPrint)
                 {
                     // Only shapes placed by AddPicture are held in this list, and it is emptied
-                    // after they are deleted.
+                    // after they are deleted. A shape that is already gone does not stop the rest.
                     foreach (Shape shape in ThisAddIn.Shapes)
-                        shape.Delete();
+                        try { shape.Delete(); }
+                        catch (Exception ex) { logger.Error("CleanUp:", ex); }
 
                     ThisAddIn.Shapes = new List<Shape>();
                 }

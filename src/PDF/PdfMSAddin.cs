@@ -68,11 +68,12 @@ namespace RalriLio.Office.WordAddin.PDF
                 catch (Exception exExcel)
                 {
                     logger.Error("Fehler beim Erstellen des PDF [CreateAndMailPDF]", exExcel);
+                    // The placed logos are cleaned up also when the export fails.
+                    CleanUp(profile);
                     // The message is for the user and the Word error goes only to the log.
                     throw new Exception(MultiLang.ml.ml_string(111, "Fehler beim Export in Word."));
                 }
 
-                // CleanUp is skipped when the export fails, so logos and the document stay open.
                 CleanUp(profile);
             }
             catch (System.Threading.ThreadAbortException exThread)
@@ -84,6 +85,8 @@ namespace RalriLio.Office.WordAddin.PDF
                 logger.Error("Fehler bei [CreateAndMailPDF]", ex);
                 MessageBox.Show(MultiLang.ml.ml_string(112, "Das PDF konnte nicht erstellt werden:\n") +
                     ex.Message, MultiLang.ml.ml_string(105, "Fehler"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                // Without its PDF the job ends here, so no mail goes out with an older file.
+                System.Threading.Thread.CurrentThread.Abort();
             }
         }
 

@@ -69,6 +69,8 @@ namespace RalriLio.Office.WordAddin.PDF
 
                 //Close the stamper
                 stamper.Close();
+                hintergrundReader.Close();
+                originalPDFReader.Close();
 
                 //Convert the stream to a byte array and write it to the destination
                 byte[] bytes = ms.ToArray();

@@ -32,9 +32,14 @@ namespace RalriLio.Office.WordAddin.PDF
         private string createdPDF;
 
         /// <summary>
-        /// Gibt an ob der PDF-Drucker mit der Datei fertig ist
+        /// Gibt an ob der PDF-Drucker eine Datei geschrieben hat
         /// </summary>
         private bool pdfReady;
+
+        /// <summary>
+        /// When the printer last wrote a PDF into the output folder, or when printing ended
+        /// </summary>
+        private DateTime lastWrite;
 
         private Thread myThread;
 
@@ -139,10 +144,14 @@ namespace RalriLio.Office.WordAddin.PDF
                 // does not change the print.
                 CleanUp(profile);
 
-                //Warten bis der Drucker sein PDF fertig gespoolt und gespeichert hat 
-                //Wenn nicht, wird ein Thread Aborted Exception ausgelöst, wenn die Methode returned
-                while (!pdfReady)
+                //Warten bis der Drucker sein PDF fertig gespoolt und gespeichert hat: the file is
+                // done once the printer has closed it. A printer that writes nothing there for 30
+                // seconds, as when the print is cancelled, ends the job with an error.
+                lastWrite = DateTime.Now;
+                while (!pdfReady || !IsClosed(PdfPath))
                 {
+                    if (DateTime.Now - lastWrite > TimeSpan.FromSeconds(30))
+                        throw new Exception(MultiLang.ml.ml_string(154, "Der PDF-Drucker hat kein PDF in den Ausgabepfad geschrieben."));
                     Thread.Sleep(100);
                     logger.Debug("Thread alive");
                 }
@@ -190,9 +199,11 @@ namespace RalriLio.Office.WordAddin.PDF
 
         private void fs_Changed(object sender, FileSystemEventArgs e)
         {
-            // The first write event may come before the printer has finished the file.
+            // The first write event may come before the printer has finished the file, which
+            // CreatePDF waits for.
             PdfPath = e.FullPath;
             createdPDF = e.Name;
+            lastWrite = DateTime.Now;
             pdfReady = true;
             return;
         }
@@ -201,8 +212,25 @@ namespace RalriLio.Office.WordAddin.PDF
         {
             PdfPath = e.FullPath;
             createdPDF = e.Name;
+            lastWrite = DateTime.Now;
             pdfReady = true;
             return;
+        }
+
+        /// <summary>
+        /// True once no one else holds the file open, so the printer has finished writing it.
+        /// </summary>
+        private static bool IsClosed(string path)
+        {
+            try
+            {
+                File.Open(path, FileMode.Open, FileAccess.Read, FileShare.None).Close();
+                return true;
+            }
+            catch (IOException)
+            {
+                return false;
+            }
         }
 
         protected override void MailPDF()

@@ -300,12 +300,15 @@ namespace RalriLio.Office.WordAddin.PDF
 
         /// <summary>
         /// Called by the binary formatter. The keys must match GetObjectData exactly, including the
-        /// lowercase "c" in "AllgemeinDocumentAutoclose". A key missing from an older file throws
-        /// SerializationException, even for fields marked OptionalField, because this constructor
-        /// reads every key.
+        /// lowercase "c" in "AllgemeinDocumentAutoclose". The keys of the fields marked
+        /// OptionalField are read only where an older file has them; otherwise the field keeps its
+        /// default.
         /// </summary>
         public Profile(SerializationInfo info, StreamingContext context)
         {
+            HashSet<string> keys = new HashSet<string>();
+            foreach (SerializationEntry entry in info)
+                keys.Add(entry.Name);
             _AllgemeinDocumentAutoClose = (bool)info.GetValue("AllgemeinDocumentAutoclose", typeof(bool));
             _Changed = (bool)info.GetValue("Changed", typeof(bool));
             _CustomMailServer = (string)info.GetValue("CustomMailServer", typeof(string));
@@ -325,15 +328,19 @@ namespace RalriLio.Office.WordAddin.PDF
             _MailKommaNachAnrede = (bool)info.GetValue("MailKommaNachAnrede", typeof(bool));
             _MailLeerzeileAmAnfangDesMailtextes = (bool)info.GetValue("MailLeerzeileAmAnfangDesMailtextes", typeof(bool));
             _MailSchlusstext = (string)info.GetValue("MailSchlusstext", typeof(string));
-            _MappingActive = (bool)info.GetValue("MappingActive", typeof(bool));
+            if (keys.Contains("MappingActive"))
+                _MappingActive = (bool)info.GetValue("MappingActive", typeof(bool));
             _NeedsPassword = (bool)info.GetValue("NeedsPassword", typeof(bool));
             _Password = (string)info.GetValue("Password", typeof(string));
-            _ProfileMappings = (List<ProfileMapping>)info.GetValue("ProfileMappings", typeof(List<ProfileMapping>));
+            if (keys.Contains("ProfileMappings"))
+                _ProfileMappings = (List<ProfileMapping>)info.GetValue("ProfileMappings", typeof(List<ProfileMapping>));
             _SavePath = (string)info.GetValue("SavePath", typeof(string));
             // These two keys exist only in files written after the PDF background fields were
             // added.
-            this.HasPdfBackground = info.GetBoolean("HasPdfBackground");
-            this.PdfBackgroundPath = info.GetString("PdfBackgroundPath");
+            if (keys.Contains("HasPdfBackground"))
+                this.HasPdfBackground = info.GetBoolean("HasPdfBackground");
+            if (keys.Contains("PdfBackgroundPath"))
+                this.PdfBackgroundPath = info.GetString("PdfBackgroundPath");
         }
 
         /// <summary>
@@ -710,9 +717,7 @@ namespace RalriLio.Office.WordAddin.PDF
             catch (Exception ex)
             {
                 logger.Error("Fehler bei [LoadProfile]", ex);
-                // The message names the profile in the settings, which need not be the ProfilePath
-                // that failed.
-                throw new Exception(String.Format(MultiLang.ml.ml_string(121, "Das Profil: {0} konnte nicht geladen werden, bitte legen Sie ein neues Profil an, indem Sie die \"Optionen\" aufrufen"), MainController.Instance.Settings.UsedProfile));
+                throw new Exception(String.Format(MultiLang.ml.ml_string(121, "Das Profil: {0} konnte nicht geladen werden, bitte legen Sie ein neues Profil an, indem Sie die \"Optionen\" aufrufen"), ProfilePath));
             }
             finally
             {
@@ -770,10 +775,8 @@ namespace RalriLio.Office.WordAddin.PDF
                 MainController.Instance.Settings.UsedProfile = (string)l.Element("UsedProfile") ?? "";
 
                 // Properties from here on go through setters that set Changed to true, so the
-                // Changed value read from the file can be overwritten by later assignments such as
-                // Sprache.
+                // Changed value read from the file is set after the last of them.
                 profile.AllgemeinDocumentAutoClose = Convert.ToBoolean((string)l.Element("AllgemeinDocumentAutoClose") ?? "false");
-                profile.Changed = Convert.ToBoolean((string)l.Element("Changed") ?? "false");
                 profile.CustomMailServer = (string)l.Element("CustomMailServer") ?? "";
                 profile.DeleteLogosAfterPrint = Convert.ToBoolean((string)l.Element("DeleteLogosAfterPrint") ?? "false");
                 strInhalt = (string)l.Element("EmailEngine") ?? "MSOutlook";
@@ -802,6 +805,7 @@ namespace RalriLio.Office.WordAddin.PDF
                 profile.EmailFontName = (string)l.Element("EmailFontName") ?? "";
                 profile.EmailFontSize = (string)l.Element("EmailFontSize") ?? "";
                 profile.Sprache = (string)l.Element("Sprache") ?? "";
+                profile.Changed = Convert.ToBoolean((string)l.Element("Changed") ?? "false");
             }
 
             // Descendants finds Logo elements at any depth. CreateXML writes them only under
@@ -836,36 +840,33 @@ namespace RalriLio.Office.WordAddin.PDF
             profile.Logos.AddRange(logos);
             logos.Clear();
 
-            // Mappings are read only when MappingActive is true. With it off, any saved Mapping
-            // elements are dropped on load and are therefore missing from the next save.
-            if (profile.MappingActive)
+            // Mappings are read whether MappingActive is on or off, so a save keeps them; the
+            // flag decides only whether ChooseProfile uses them.
+            foreach (var l in xdoc.Descendants("Mapping"))
             {
-                foreach (var l in xdoc.Descendants("Mapping"))
+                ProfileMapping map = new ProfileMapping();
+                map.Keyword = (string)l.Element("MappingMapping") ?? "";
+                map.FilePath = (string)l.Element("MappingProfil") ?? "";
+                // A missing type defaults to the order-category mapping.
+                strInhalt = (string)l.Element("MappingMappingart") ?? "PPAuftragskategorie";
+                ProfileMapping.MappingType type = (MappingType)Enum.Parse(typeof(MappingType), strInhalt);
+                map.Type = type;
+
+                // The display text is not stored in the file. It is rebuilt from the current
+                // global language, which the loop above has just set from the same file.
+                if (map.Type == MappingType.PPAuftragsgruppe)
                 {
-                    ProfileMapping map = new ProfileMapping();
-                    map.Keyword = (string)l.Element("MappingMapping") ?? "";
-                    map.FilePath = (string)l.Element("MappingProfil") ?? "";
-                    // A missing type defaults to the order-category mapping.
-                    strInhalt = (string)l.Element("MappingMappingart") ?? "PPAuftragskategorie";
-                    ProfileMapping.MappingType type = (MappingType)Enum.Parse(typeof(MappingType), strInhalt);
-                    map.Type = type;
-
-                    // The display text is not stored in the file. It is rebuilt from the current
-                    // global language, which the loop above has just set from the same file.
-                    if (map.Type == MappingType.PPAuftragsgruppe)
-                    {
-                        map.Text = GetAuftragsgruppe();
-                    }
-                    else if (map.Type == MappingType.PPAuftragskategorie)
-                    {
-                        map.Text = GetAuftragskategorie();
-                    }
-
-                    lstMappings.Add(map.Clone() as ProfileMapping);
+                    map.Text = GetAuftragsgruppe();
                 }
-                profile.ProfileMappings.AddRange(lstMappings);
-                lstMappings.Clear();
+                else if (map.Type == MappingType.PPAuftragskategorie)
+                {
+                    map.Text = GetAuftragskategorie();
+                }
+
+                lstMappings.Add(map.Clone() as ProfileMapping);
             }
+            profile.ProfileMappings.AddRange(lstMappings);
+            lstMappings.Clear();
 
             return profile;
         }

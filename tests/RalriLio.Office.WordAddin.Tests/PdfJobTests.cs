@@ -125,6 +125,29 @@ namespace RalriLio.Office.WordAddin.Tests
             Assert.Contains("Max Mustermann", draft);
         }
     
+        [Fact]
+        public void ExportThatFailsRemovesTheLogosAndMailsNothing()
+        {
+            SaveProfile(p =>
+            {
+                p.EmailEngine = Constants.EmailEngine.MSOutlook;
+                p.Logos.Add(new Logo { Bezeichnung = "Kopf", Path = Image(40, 20), Auftreten = SeitenPosition.AlleSeiten, Width = 30 });
+            });
+            ThisAddIn addIn = TestDocuments.StartAddIn(Invoice());
+            string oldPdf = Path.Combine(folder, "Rechnung 1001.pdf");
+            File.WriteAllText(oldPdf, "%PDF alt");
+
+            // The last PDF is still open in a viewer, so Word cannot write it.
+            using (File.Open(oldPdf, FileMode.Open, FileAccess.Read, FileShare.Read))
+            using (DialogAnswerer answerer = new DialogAnswerer())
+            {
+                TestDocuments.RunMenu(addIn, Entry);
+                Assert.Equal(new[] { "Fehler: Das PDF konnte nicht erstellt werden:\nFehler beim Export in Word." }, answerer.Seen);
+            }
+            Assert.Empty(addIn.Application.ActiveDocument.Shapes);
+            Assert.False(Directory.Exists(drafts));
+        }
+
         /// <summary>Receives one mail on 127.0.0.1:25 and returns its data.</summary>
         internal static Thread SmtpServer(StringBuilder received)
         {
@@ -225,6 +248,40 @@ namespace RalriLio.Office.WordAddin.Tests
             Assert.Contains("Subject: Rechnung 1001", draft);
             Assert.Contains("Brief.pdf", draft);
             Assert.True(File.Exists(Path.Combine(folder, "Brief.pdf")));
+        }
+
+        [Fact]
+        public void PrinterMailsThePdfOnceWrittenToTheEndAndGivesUpWhenNoneComes()
+        {
+            MainController.Instance.Settings.PDFEngine = (int)Constants.PDFEngine.Printer;
+            SaveProfile(p => p.EmailEngine = Constants.EmailEngine.MSOutlook);
+            ThisAddIn addIn = TestDocuments.StartAddIn(Invoice());
+            // This printer writes its PDF elsewhere; the test writes one into the output folder in two parts.
+            Environment.SetEnvironmentVariable("PDF_PRINTER_OUTPUT", TestDocuments.TempFolder());
+            Thread printer = new Thread(() =>
+            {
+                Thread.Sleep(1000);
+                using (FileStream pdf = new FileStream(Path.Combine(folder, "Ausdruck.pdf"), FileMode.Create, FileAccess.Write, FileShare.Read))
+                {
+                    pdf.Write(Encoding.ASCII.GetBytes("%PDF-1.4\n"), 0, 9);
+                    pdf.Flush();
+                    Thread.Sleep(2000);
+                    pdf.Write(Encoding.ASCII.GetBytes("%%EOF\n"), 0, 6);
+                }
+            });
+            printer.Start();
+
+            using (new DialogAnswerer())
+                TestDocuments.RunMenu(addIn, Entry);
+            printer.Join();
+            Assert.Equal("%PDF-1.4\n%%EOF\n", File.ReadAllText(Directory.GetFiles(drafts, "*Ausdruck.pdf").Single()));
+
+            using (DialogAnswerer answerer = new DialogAnswerer())
+            {
+                TestDocuments.RunMenu(addIn, Entry);
+                Assert.Contains("Der PDF-Drucker hat kein PDF in den Ausgabepfad geschrieben.", answerer.All);
+            }
+            Assert.Single(Directory.GetFiles(drafts, "*.txt"));
         }
     
         private Profile FaxProfile(Profile p)
@@ -327,6 +384,14 @@ namespace RalriLio.Office.WordAddin.Tests
                 addIn = TestDocuments.StartAddIn(Invoice(new KeyValuePair<string, string>("PP_Addin_Mapping_Aukopf_Kategorie", "Kategorie C")));
                 TestDocuments.RunMenu(addIn, "Als HTML-Mail senden");
                 Assert.Equal(used.SavePath, MainController.Instance.ActProfile.SavePath);
+
+                // Switched off, the mappings stay in the profile and none is used.
+                used.MappingActive = false;
+                used.SaveBinary();
+                addIn = TestDocuments.StartAddIn(Invoice(new KeyValuePair<string, string>("PP_Addin_Mapping_Aukopf_Gruppe", "Gruppe A")));
+                TestDocuments.RunMenu(addIn, "Als HTML-Mail senden");
+                Assert.Equal(used.SavePath, MainController.Instance.ActProfile.SavePath);
+                Assert.Equal(2, MainController.Instance.ActProfile.ProfileMappings.Count);
             }
         }
     }

@@ -137,6 +137,43 @@ namespace RalriLio.Office.WordAddin.Tests
         }
 
         [Fact]
+        public void OptionenOpensAndSavesWithAnEngineOrPrinterNotInstalledAndASignatureWithoutRtf()
+        {
+            using (new DefaultSettings())
+            {
+                string folder = TestDocuments.TempFolder();
+                Environment.SetEnvironmentVariable("APPDATA", folder);
+                Directory.CreateDirectory(Path.Combine(folder, "Microsoft", "Signatures"));
+                File.WriteAllText(Path.Combine(folder, "Microsoft", "Signatures", "Büro.htm"), "<p>Gruß</p>");
+                string ppw = SavedProfile(folder, p => { });
+                // Loading the profile file puts these into the settings.
+                File.WriteAllText(ppw, File.ReadAllText(ppw).Replace("<PDFEngine>1<", "<PDFEngine>0<").Replace("<CurrentSelectedPrinter></CurrentSelectedPrinter>", "<CurrentSelectedPrinter>Alter Drucker</CurrentSelectedPrinter>")
+                    .Replace("<SignaturTyp>0<", "<SignaturTyp>1<").Replace("<OutlookSignatur></OutlookSignatur>", "<OutlookSignatur>Büro</OutlookSignatur>"));
+                Word.Application word = Word(folder);
+
+                using (DialogAnswerer answerer = new DialogAnswerer(f =>
+                {
+                    Preferences prefs = (Preferences)f;
+                    TabPage page = (TabPage)prefs.TabPersonalSettings.Parent;
+                    ((TabControl)page.Parent).SelectedTab = page;
+                    FileSelector hotFolder = prefs.TabPersonalSettings.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<FileSelector>()).Last();
+                    hotFolder.textBoxPath.Focus();
+                    Button(prefs, "OK").Focus();
+                    Button(prefs, "OK").PerformClick();
+                }))
+                {
+                    Optionen(word).Execute();
+                    Assert.Equal(new[] { "Optionen: " }, answerer.Seen);
+                }
+
+                Assert.Equal((int)Constants.PDFEngine.FreePDF, MainController.Instance.Settings.PDFEngine);
+                Assert.Equal("", MainController.Instance.Settings.CurrentSelectedPrinter);
+                Assert.Equal("Büro", MainController.Instance.Settings.OutlookSignatur);
+                Assert.Equal(ppw, MainController.Instance.ActProfile.SavePath);
+            }
+        }
+
+        [Fact]
         public void PasswordOpensTheOptionsOnlyWhenItsMD5IsTheProfilesPassword()
         {
             using (new DefaultSettings())

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using RalriLio.Office.WordAddin.PDF;
 using RalriLio.Office.WordAddin.PDF.mapping;
@@ -19,7 +20,7 @@ namespace RalriLio.Office.WordAddin.Tests
         }
 
         [Fact]
-        public void XmlKeepsLogosAndKeepsMappingsOnlyWhenMappingIsActive()
+        public void XmlKeepsLogosAndMappingsWhetherMappingIsActiveOrNot()
         {
             using (new DefaultSettings())
             {
@@ -34,11 +35,7 @@ namespace RalriLio.Office.WordAddin.Tests
                     Logo logo = (Logo)Assert.Single(loaded.Logos);
                     Assert.Equal(new object[] { "Kopf", "kopf.png", SeitenPosition.ErsteSeite, 12.5f, 8f, 40f, 0f },
                         new object[] { logo.Bezeichnung, logo.Path, logo.Auftreten, logo.Left, logo.Top, logo.Width, logo.Height });
-                    if (!active)
-                    {
-                        Assert.Empty(loaded.ProfileMappings);
-                        continue;
-                    }
+                    Assert.Equal(active, loaded.MappingActive);
                     ProfileMapping mapping = Assert.Single(loaded.ProfileMappings);
                     Assert.Equal(new object[] { "Kunde A", "kunde.ppw", ProfileMapping.MappingType.PPAuftragsgruppe, "PPAuftragsgruppe" },
                         new object[] { mapping.Keyword, mapping.FilePath, mapping.Type, mapping.Text });
@@ -59,6 +56,47 @@ namespace RalriLio.Office.WordAddin.Tests
             Assert.Equal("FAX:", loaded.FaxBetreffPrefix);
             Assert.Equal("Kopf", ((Logo)Assert.Single(loaded.Logos)).Bezeichnung);
             Assert.Equal("Kunde A", Assert.Single(loaded.ProfileMappings).Keyword);
+
+            // A file from before the mappings, their type and the PDF background keeps their defaults.
+            SurrogateSelector older = new SurrogateSelector();
+            older.AddSurrogate(typeof(Profile), new StreamingContext(StreamingContextStates.All), new Without("MappingActive", "ProfileMappings", "HasPdfBackground", "PdfBackgroundPath"));
+            older.AddSurrogate(typeof(ProfileMapping), new StreamingContext(StreamingContextStates.All), new Without("Type"));
+            Profile oldProfile = WithLogoAndMapping("anderswo.ppw", true);
+            oldProfile.HasPdfBackground = true;
+            using (FileStream stream = File.Create(path))
+                new BinaryFormatter { SurrogateSelector = older }.Serialize(stream, oldProfile);
+            loaded = Profile.LoadBinaryProfile(path);
+            Assert.Equal("FAX:", loaded.FaxBetreffPrefix);
+            Assert.False(loaded.MappingActive);
+            Assert.Empty(loaded.ProfileMappings);
+            Assert.False(loaded.HasPdfBackground);
+
+            oldProfile.MappingActive = true;
+            older.RemoveSurrogate(typeof(Profile), new StreamingContext(StreamingContextStates.All));
+            using (FileStream stream = File.Create(path))
+                new BinaryFormatter { SurrogateSelector = older }.Serialize(stream, oldProfile);
+            Assert.Equal(ProfileMapping.MappingType.PPAuftragskategorie, Assert.Single(Profile.LoadBinaryProfile(path).ProfileMappings).Type);
+        }
+
+        /// <summary>Writes an object as an older version did: without the given keys.</summary>
+        private sealed class Without : ISerializationSurrogate
+        {
+            private readonly string[] keys;
+            public Without(params string[] keys) { this.keys = keys; }
+
+            public void GetObjectData(object obj, SerializationInfo info, StreamingContext context)
+            {
+                SerializationInfo all = new SerializationInfo(obj.GetType(), new FormatterConverter());
+                ((ISerializable)obj).GetObjectData(all, context);
+                foreach (SerializationEntry entry in all)
+                    if (Array.IndexOf(keys, entry.Name) < 0)
+                        info.AddValue(entry.Name, entry.Value, entry.ObjectType);
+            }
+
+            public object SetObjectData(object obj, SerializationInfo info, StreamingContext context, ISurrogateSelector selector)
+            {
+                throw new NotSupportedException();
+            }
         }
 
         [Fact]

@@ -189,6 +189,7 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs
 				{
 					this.Profile.CustomMailServer = emailServerAddress.ServerAddress;
 				}
+				((EMailServerAddressForm)emailServerAddress).Dispose();
 			}
 			this.comboBoxEmailEngine.SelectedIndexChanged -= new System.EventHandler(this.comboBoxEmailEngine_SelectedIndexChanged);
 		}

@@ -140,12 +140,18 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
         }
 
         private void comboBoxPDFEngines_SelectedIndexChanged(object sender, EventArgs e) {
-            // Only the HotFolder and Printer engines unlock their own controls. Any other engine
-            // clears both the hot folder path and the printer choice and disables them.
+            // Only the HotFolder and Printer engines unlock their own controls, and each clears and
+            // disables the other's. Any other engine clears both the hot folder path and the
+            // printer choice and disables them.
             if ((Constants.PDFEngine)((ComboBox)sender).SelectedItem == Constants.PDFEngine.HotFolder) {
                 fileSelectorHotFolder.Enabled = true;
+                comboBoxSelectPrinter.SelectedItem = "";
+                comboBoxSelectPrinter.Enabled = false;
             } else if ((Constants.PDFEngine)((ComboBox)sender).SelectedItem == Constants.PDFEngine.Printer) {
                 comboBoxSelectPrinter.Enabled = true;
+                fileSelectorHotFolder.PathTextbox.Text = "";
+                HotFolderPath = "";
+                fileSelectorHotFolder.Enabled = false;
             } else {
                 fileSelectorHotFolder.PathTextbox.Text = "";
                 HotFolderPath = "";
@@ -193,7 +199,7 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
             FileSelector text = (FileSelector)sender;
             // A hot folder path is required only while the HotFolder engine is selected. Otherwise
             // no error is set or cleared here.
-            if (((Constants.PDFEngine)comboBoxPDFEngines.SelectedItem) == Constants.PDFEngine.HotFolder) {
+            if (this.PDFEngine == Constants.PDFEngine.HotFolder) {
                 if (text.textBoxPath.Text.Trim().Length == 0) {
                     this.errorProvider.SetError((FileSelector)sender, MultiLang.ml.ml_string(139, "Bitte geben Sie einen Hotfolder-Pfad an!"));
                     e.Cancel = true;
@@ -297,9 +303,10 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
                         this.textBoxSignature.Text = Settings.Default.EigeneSignatur;
                         break;
                     case Constants.SignaturTyp.Outlook:
-                        if (((string)this.comboBoxOutlookSignatures.SelectedItem) != "") {
+                        if (((string)this.comboBoxOutlookSignatures.SelectedItem) != "" && File.Exists(getSigDir() + this.comboBoxOutlookSignatures.SelectedItem + ".rtf")) {
                             // Only the .rtf variant is loaded. For example, "Work" reads
-                            // %APPDATA%\Microsoft\Signatures\Work.rtf.
+                            // %APPDATA%\Microsoft\Signatures\Work.rtf; a signature without one
+                            // shows nothing.
                             this.textBoxSignature.Rtf = File.ReadAllText(getSigDir() + this.comboBoxOutlookSignatures.SelectedItem + ".rtf");
                         }
                         break;
@@ -392,7 +399,9 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
         /// Setzte und gibt den gewählten Drucker zurück
         /// </summary>
         public string CurrentSelectedPrinter {
-            get { return this.comboBoxSelectPrinter.SelectedItem.ToString();  }
+            // A saved printer that is no longer installed selects nothing, which counts as the
+            // blank entry.
+            get { return (this.comboBoxSelectPrinter.SelectedItem ?? "").ToString();  }
             set { this.comboBoxSelectPrinter.SelectedItem = value; }
         }
 
@@ -424,7 +433,8 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
         {
             get
             {
-                return (Constants.PDFEngine)comboBoxPDFEngines.SelectedItem;
+                // A stored engine that is not installed selects nothing; it is then kept as it is.
+                return (Constants.PDFEngine)(comboBoxPDFEngines.SelectedItem ?? MainController.Instance.Settings.PDFEngine);
             }
             set
             {

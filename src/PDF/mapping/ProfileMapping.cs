@@ -53,9 +53,10 @@ namespace RalriLio.Office.WordAddin.PDF.mapping
         {
             _filePath = (string)info.GetValue("FilePath", typeof(string));
             _keyword = (string)info.GetValue("Keyword", typeof(string));
-            // Reading "Type" expects the entry to be present; data stored without it would fail
-            // here rather than keep the default.
-            _type = (MappingType)info.GetValue("Type", typeof(MappingType));
+            // Data stored before the type existed has no "Type" entry and keeps the default.
+            foreach (SerializationEntry entry in info)
+                if (entry.Name == "Type")
+                    _type = (MappingType)info.GetValue("Type", typeof(MappingType));
         }
         public void GetObjectData(SerializationInfo info, StreamingContext context)
         {
