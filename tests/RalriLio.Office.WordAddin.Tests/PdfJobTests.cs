@@ -328,6 +328,18 @@ namespace RalriLio.Office.WordAddin.Tests
             Assert.False(Directory.Exists(drafts) && Directory.GetFiles(drafts).Any());
         }
 
+        /// <summary>Runs "Als HTML-Mail senden" on the invoice with the Outlook engine and returns the draft.</summary>
+        private string HtmlMailDraft()
+        {
+            SaveProfile(p => p.EmailEngine = Constants.EmailEngine.MSOutlook);
+            ThisAddIn addIn = TestDocuments.StartAddIn(Invoice());
+
+            using (new DialogAnswerer())
+                TestDocuments.RunMenu(addIn, "Als HTML-Mail senden");
+
+            return File.ReadAllText(Directory.GetFiles(drafts, "*.txt").Single());
+        }
+
         [Fact]
         public void HtmlMailDraftHoldsTheDocumentAndTheSignature()
         {
@@ -335,13 +347,8 @@ namespace RalriLio.Office.WordAddin.Tests
             MainController.Instance.Settings.OutlookSignatur = "Büro";
             Directory.CreateDirectory(Path.Combine(folder, "Microsoft", "Signatures"));
             File.WriteAllText(Path.Combine(folder, "Microsoft", "Signatures", "Büro.htm"), "<p>Gruß aus dem Büro</p>");
-            SaveProfile(p => p.EmailEngine = Constants.EmailEngine.MSOutlook);
-            ThisAddIn addIn = TestDocuments.StartAddIn(Invoice());
 
-            using (new DialogAnswerer())
-                TestDocuments.RunMenu(addIn, "Als HTML-Mail senden");
-
-            string draft = File.ReadAllText(Directory.GetFiles(drafts, "*.txt").Single());
+            string draft = HtmlMailDraft();
             Assert.Contains("To: kunde@example.org", draft);
             Assert.Contains("Subject: Rechnung 1001", draft);
             Assert.Matches("<body><p class=MsoNormal>Sehr geehrte Frau Muster,.*Einleitung.*Mit freundlichen Grüßen.*</p><html><body><p>Seite eins</p><p>Seite zwei</p><p>Seite drei</p></body></html></body>.*Gruß aus dem Büro", draft);
@@ -350,13 +357,7 @@ namespace RalriLio.Office.WordAddin.Tests
         [Fact]
         public void HtmlMailBodyHoldsTheMailTextAndTheOwnSignatureBeforeTheDocument()
         {
-            SaveProfile(p => p.EmailEngine = Constants.EmailEngine.MSOutlook);
-            ThisAddIn addIn = TestDocuments.StartAddIn(Invoice());
-
-            using (new DialogAnswerer())
-                TestDocuments.RunMenu(addIn, "Als HTML-Mail senden");
-
-            string draft = File.ReadAllText(Directory.GetFiles(drafts, "*.txt").Single());
+            string draft = HtmlMailDraft();
             Assert.Matches("<body><p class=MsoNormal>Sehr geehrte Frau Muster,.*Einleitung.*Mit freundlichen Grüßen.*Max Mustermann</p><html><body><p>Seite eins</p>", draft);
         }
 
