@@ -303,11 +303,12 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
                         this.textBoxSignature.Text = Settings.Default.EigeneSignatur;
                         break;
                     case Constants.SignaturTyp.Outlook:
-                        if (((string)this.comboBoxOutlookSignatures.SelectedItem) != "" && File.Exists(getSigDir() + this.comboBoxOutlookSignatures.SelectedItem + ".rtf")) {
-                            // Only the .rtf variant is loaded. For example, "Work" reads
-                            // %APPDATA%\Microsoft\Signatures\Work.rtf; a signature without one
-                            // shows nothing.
-                            this.textBoxSignature.Rtf = File.ReadAllText(getSigDir() + this.comboBoxOutlookSignatures.SelectedItem + ".rtf");
+                        // Only the .rtf variant is loaded. For example, "Work" reads
+                        // %APPDATA%\Microsoft\Signatures\Work.rtf; a signature without one shows
+                        // nothing.
+                        string rtf = getSigDir() + this.comboBoxOutlookSignatures.SelectedItem + ".rtf";
+                        if (((string)this.comboBoxOutlookSignatures.SelectedItem) != "" && File.Exists(rtf)) {
+                            this.textBoxSignature.Rtf = File.ReadAllText(rtf);
                         }
                         break;
                     case Constants.SignaturTyp.Keine:
