@@ -20,9 +20,10 @@ namespace RalriLio.Office.WordAddin.Core
         public override void SendEmailWithAttachement(string an, string von, string betreff, string emailText, string fileName)
         {
             Attachment data = null;
+            SmtpClient client = null;
             try
             {
-                SmtpClient client = new SmtpClient();
+                client = new SmtpClient();
                 client.Host = MainController.Instance.ActProfile.CustomMailServer;
                 message = new MailMessage();
                 message.From = new MailAddress(von);
@@ -61,11 +62,14 @@ namespace RalriLio.Office.WordAddin.Core
             }
             finally
             {
-                // Also when sending fails, the attachment lets go of the PDF.
+                // Also when sending fails, the attachment lets go of the PDF and the client of
+                // its connection.
                 if (message != null)
                     message.Dispose();
                 if (data != null)
                     data.Dispose();
+                if (client != null)
+                    client.Dispose();
             }
         }
     }

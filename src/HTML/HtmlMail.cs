@@ -249,8 +249,8 @@ namespace RalriLio.Office.WordAddin.HTML
                 {
                     for (int i = 0; i < SigFiles.Count(); i++)
                     {
-                        var reader = new StreamReader(SigFiles[i].FullName, Encoding.Default);
-                        body = reader.ReadToEnd();
+                        using (var reader = new StreamReader(SigFiles[i].FullName, Encoding.Default))
+                            body = reader.ReadToEnd();
 
                         if (!string.IsNullOrEmpty(body))
                         {
