@@ -22,10 +22,10 @@ namespace RalriLio.Office.WordAddin
     public MenuBar(ThisAddIn addin)
     {
       this.Addin = addin;
-      this.menuTag = "EvlavelMenu";
-      this.menuCaption = "&Evlavel";
-      this.menuPDFErstellen = "&PDF erstellen und mailen";
-      this.menuSettingsAufrufen = "Dokumentvorlage bearbeiten";
+      this.menuTag = Constants.MENU_TAG;
+      this.menuCaption = Constants.MENU_CAPTION;
+      this.menuPDFErstellen = Constants.MENU_PDF_ERSTELLEN;
+      this.menuSettingsAufrufen = Constants.MENU_SETTINGS;
       this.DeleteMenuBar();
       this.AddMenuBar();
     }

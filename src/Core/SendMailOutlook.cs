@@ -72,7 +72,7 @@ namespace RalriLio.Office.WordAddin.Core
                 oMessage.BodyFormat = Outlook.OlBodyFormat.olFormatHTML;
 
                 // SignaturTyp 1 uses an Outlook signature, 0 the own text; other values add none.
-                if (MainController.Instance.Settings.SignaturTyp == 1)   // Outlook - Signatur
+                if (MainController.Instance.Settings.SignaturTyp == (int)Constants.SignaturTyp.Outlook)   // Outlook - Signatur
                 {
                     // Set the signature and get existing body content
                     if (officeSignatures != null)
@@ -90,7 +90,7 @@ namespace RalriLio.Office.WordAddin.Core
                         addSignatur = true;
                     }
                 }
-                else if (MainController.Instance.Settings.SignaturTyp == 0)  // eigene Signatur
+                else if (MainController.Instance.Settings.SignaturTyp == (int)Constants.SignaturTyp.Eigene)  // eigene Signatur
                 {
                     // Normalises the signature's line breaks so the later replace with <br> catches
                     // them; the stored setting stays as it is.

@@ -32,13 +32,13 @@ namespace RalriLio.Office.WordAddin.Core
 
                 // Signatur auslesen 
                 string signatur = "";
-                if (MainController.Instance.Settings.SignaturTyp == 1)   // Outlook - Signatur
+                if (MainController.Instance.Settings.SignaturTyp == (int)Constants.SignaturTyp.Outlook)   // Outlook - Signatur
                 {
                     // The Outlook signature is read from its plain text .txt file, since the body
                     // is plain text.
-                    signatur = System.IO.File.ReadAllText(System.Environment.GetEnvironmentVariable("APPDATA") + @"\Microsoft\Signatures\" + MainController.Instance.Settings.OutlookSignatur + ".txt");
+                    signatur = System.IO.File.ReadAllText(System.Environment.GetEnvironmentVariable(Constants.APPDATADIR) + @"\Microsoft\Signatures\" + MainController.Instance.Settings.OutlookSignatur + ".txt");
                 }
-                else if (MainController.Instance.Settings.SignaturTyp == 0)  // eigene Signatur
+                else if (MainController.Instance.Settings.SignaturTyp == (int)Constants.SignaturTyp.Eigene)  // eigene Signatur
                 {
                     signatur = MainController.Instance.Settings.EigeneSignatur;
                 }

@@ -106,10 +106,10 @@ namespace RalriLio.Office.WordAddin.Doctypes
         {
             base.Read(doc);
             // The customer greeting is read again here after base.Read, so this value wins.
-            this.AgenturAnrede = Utilities.GetPropValue("PP_Addin_Agentur_Anrede", doc);
-            this.KundeAnrede = Utilities.GetPropValue("PP_Addin_Kunde_Anrede", doc);
-            this.Auftragsnummer = Utilities.GetPropValue("PP_Addin_Auftragsnummer", doc);
-            this.Auftragsbezeichnung = Utilities.GetPropValue("PP_Addin_Auftragsbezeichnung", doc);
+            this.AgenturAnrede = Utilities.GetPropValue(Constants.AGENTURANREDE, doc);
+            this.KundeAnrede = Utilities.GetPropValue(Constants.KUNDEANREDE, doc);
+            this.Auftragsnummer = Utilities.GetPropValue(Constants.AUFTRAGSNUMMER, doc);
+            this.Auftragsbezeichnung = Utilities.GetPropValue(Constants.AUFTRAGSBEZEICHNUNG, doc);
         }
 
         public override string ToString()

@@ -166,14 +166,14 @@ namespace RalriLio.Office.WordAddin.Doctypes
         public override void Read(Document doc)
         {
             base.Read(doc);
-            this.AgenturFax = Utilities.GetPropValue("PP_Addin_Agentur_Fax", doc);
-            this.KundeFax = Utilities.GetPropValue("PP_Addin_Kunde_Fax", doc);
-            this.AgenturMail = Utilities.GetPropValue("PP_Addin_Agentur_Mail", doc);
-            this.KundeMail = Utilities.GetPropValue("PP_Addin_Kunde_Mail", doc);
-            this.KundeName = Utilities.GetPropValue("PP_Addin_Kunde_Name", doc);
+            this.AgenturFax = Utilities.GetPropValue(Constants.AGENTURFAX, doc);
+            this.KundeFax = Utilities.GetPropValue(Constants.KUNDEFAX, doc);
+            this.AgenturMail = Utilities.GetPropValue(Constants.AGENTURMAIL, doc);
+            this.KundeMail = Utilities.GetPropValue(Constants.KUNDEMAIL, doc);
+            this.KundeName = Utilities.GetPropValue(Constants.KUNDENAME, doc);
             // This sets KundeAnrede through the virtual setter, so a subclass that overrides the
             // setter with an empty body keeps its own value.
-            this.KundeAnrede = Utilities.GetPropValue("PP_Addin_Kunde_Anrede", doc);
+            this.KundeAnrede = Utilities.GetPropValue(Constants.KUNDEANREDE, doc);
         }
 
         public override void Write()

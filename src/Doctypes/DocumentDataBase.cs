@@ -52,17 +52,17 @@ namespace RalriLio.Office.WordAddin.Doctypes
 
         public virtual void Read(Document doc)
         {
-            this.EmailBody = Utilities.GetPropValue("PP_Addin_Einleitungstext", doc);
-            this.VarText = Utilities.GetPropValue("PP_Addin_Dokumentbezeichnung", doc);
+            this.EmailBody = Utilities.GetPropValue(Constants.EMAILBODY, doc);
+            this.VarText = Utilities.GetPropValue(Constants.VARTEXT, doc);
         }
 
         public virtual void Write()
         {
             Document doc = Utilities.Application.ActiveDocument;
             // The type code stored here is the number DocumentFactory switches on.
-            Utilities.SetPropValue(doc, "PP_Addin_Dokumenttyp", MsoDocProperties.msoPropertyTypeNumber, System.Convert.ToString((int)this.DocType));
-            Utilities.SetPropValue(doc, "PP_Addin_Einleitungstext", MsoDocProperties.msoPropertyTypeString, this.EmailBody);
-            Utilities.SetPropValue(doc, "PP_Addin_Dokumentbezeichnung", MsoDocProperties.msoPropertyTypeString, this.VarText);
+            Utilities.SetPropValue(doc, Constants.DOCTYPE, MsoDocProperties.msoPropertyTypeNumber, System.Convert.ToString((int)this.DocType));
+            Utilities.SetPropValue(doc, Constants.EMAILBODY, MsoDocProperties.msoPropertyTypeString, this.EmailBody);
+            Utilities.SetPropValue(doc, Constants.VARTEXT, MsoDocProperties.msoPropertyTypeString, this.VarText);
 
             // Marks the document dirty so that the new properties are not lost when it closes.
             doc.Saved = false;

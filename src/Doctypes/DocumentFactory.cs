@@ -13,7 +13,7 @@ namespace RalriLio.Office.WordAddin.Doctypes
         public static DocumentData CreateByDoc(Document doc)
         {
             DocumentData documentData = null;
-            string value = Utilities.GetPropValue("PP_Addin_Dokumenttyp", doc);
+            string value = Utilities.GetPropValue(Constants.DOCTYPE, doc);
 
             if (value != null)
             {
@@ -22,28 +22,28 @@ namespace RalriLio.Office.WordAddin.Doctypes
                 int code = Convert.ToInt16(value);
                 switch (code)
                 {
-                    case 1:
+                    case (int)Constants.DocumentType.Auftragsverwaltung:
                         documentData = new AuftragDocumentData(doc);
                         break;
-                    case 4:
+                    case (int)Constants.DocumentType.Rechnung:
                         documentData = new RechnungDocumentData(doc);
                         break;
-                    case 2:
+                    case (int)Constants.DocumentType.Materialwirtschaft:
                         documentData = new MaterialwirtschaftDocumentData(doc);
                         break;
-                    case 3:
+                    case (int)Constants.DocumentType.IVISDokument:
                         documentData = new IVISDocumentData(doc);
                         break;
-                    case 5:
+                    case (int)Constants.DocumentType.Fremdarbeitsanfragen:
                         documentData = new FremdarbeitsanfragenDocumentData(doc);
                         break;
-                    case 6:
+                    case (int)Constants.DocumentType.Fremdarbeitsbestellung:
                         documentData = new FremdarbeitsbestellungDocumentData(doc);
                         break;
-                    case 7:
+                    case (int)Constants.DocumentType.Fremdarbeitslieferschein:
                         documentData = new FremdarbeitslieferscheinDocumentData(doc);
                         break;
-                    case 8:
+                    case (int)Constants.DocumentType.DruckX:
                         documentData = new DruckXDocumentData(doc);
                         break;
                     default:
@@ -53,15 +53,15 @@ namespace RalriLio.Office.WordAddin.Doctypes
             }
             else
             {
-                String bestellnummer = Utilities.GetPropValue("PP_Addin_Bestellnummer", doc);
-                String auftragsnummer = Utilities.GetPropValue("PP_Addin_Auftragsnummer", doc);
-                String kalkulationsnummer = Utilities.GetPropValue("PP_Addin_Kalkulationsnummer", doc);
-                String pauftragsbezeichnung = Utilities.GetPropValue("PP_Addin_PAuftragsbezeichnung", doc);
+                String bestellnummer = Utilities.GetPropValue(Constants.BESTELLNUMMER, doc);
+                String auftragsnummer = Utilities.GetPropValue(Constants.AUFTRAGSNUMMER, doc);
+                String kalkulationsnummer = Utilities.GetPropValue(Constants.KALKULATIONSNUMMER, doc);
+                String pauftragsbezeichnung = Utilities.GetPropValue(Constants.PAUFTRAGSBEZEICHNUNG, doc);
 
                 // Order of checks matters: invoice number beats order number, which beats the
                 // external order title, then order number, then calculation number. Type 3 and
                 // types 7 and 8 are never inferred this way.
-                if (Utilities.GetPropValue("PP_Addin_Rechnungsnummer", doc) != null)
+                if (Utilities.GetPropValue(Constants.RECHNUNGSNUMMER, doc) != null)
                 {
                     documentData = new RechnungDocumentData(doc);
                 }

@@ -67,7 +67,7 @@ namespace RalriLio.Office.WordAddin.Doctypes
         public override void Read(Document doc)
         {
             base.Read(doc);
-            this.Auftragsnummer = Utilities.GetPropValue("PP_Addin_Auftragsnummer", doc);
+            this.Auftragsnummer = Utilities.GetPropValue(Constants.AUFTRAGSNUMMER, doc);
         }
 
         public override string PDFFilename

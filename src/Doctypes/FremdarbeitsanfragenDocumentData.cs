@@ -104,11 +104,11 @@ namespace RalriLio.Office.WordAddin.Doctypes
         public override void Read(Document doc)
         {
             base.Read(doc);
-            this.Kalkulationsbezeichnung = Utilities.GetPropValue("PP_Addin_Kalkulationsbezeichnung", doc);
-            this.Kalkulationsnummer = Utilities.GetPropValue("PP_Addin_Kalkulationsnummer", doc);
-            this.AgenturAnrede = Utilities.GetPropValue("PP_Addin_Agentur_Anrede", doc);
+            this.Kalkulationsbezeichnung = Utilities.GetPropValue(Constants.KALKULATIONSBEZEICHNUNG, doc);
+            this.Kalkulationsnummer = Utilities.GetPropValue(Constants.KALKULATIONSNUMMER, doc);
+            this.AgenturAnrede = Utilities.GetPropValue(Constants.AGENTURANREDE, doc);
             // The customer greeting is read again after base.Read, so this value is the one used.
-            this.KundeAnrede = Utilities.GetPropValue("PP_Addin_Kunde_Anrede", doc);
+            this.KundeAnrede = Utilities.GetPropValue(Constants.KUNDEANREDE, doc);
         }
 
         public override string ToString()

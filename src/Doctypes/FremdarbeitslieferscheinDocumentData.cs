@@ -100,10 +100,10 @@ namespace RalriLio.Office.WordAddin.Doctypes
         public override void Read(Document doc)
         {
             base.Read(doc);
-            this.PAuftragsbezeichnung = Utilities.GetPropValue("PP_Addin_PAuftragsbezeichnung", doc);
-            this.PAuftragsnummer = Utilities.GetPropValue("PP_Addin_PAuftragsnummer", doc);
-            this.AgenturAnrede = Utilities.GetPropValue("PP_Addin_Agentur_Anrede", doc);
-            this.KundeAnrede = Utilities.GetPropValue("PP_Addin_Kunde_Anrede", doc);
+            this.PAuftragsbezeichnung = Utilities.GetPropValue(Constants.PAUFTRAGSBEZEICHNUNG, doc);
+            this.PAuftragsnummer = Utilities.GetPropValue(Constants.PAUFTRAGSNUMMER, doc);
+            this.AgenturAnrede = Utilities.GetPropValue(Constants.AGENTURANREDE, doc);
+            this.KundeAnrede = Utilities.GetPropValue(Constants.KUNDEANREDE, doc);
         }
         /// <summary>
         /// Language codes de, en, cs, sl; anything else falls back to German.

@@ -91,7 +91,7 @@ namespace RalriLio.Office.WordAddin.Doctypes
         {
             base.Read(doc);
 
-            this.Bestellnummer = Utilities.GetPropValue("PP_Addin_Bestellnummer", doc);
+            this.Bestellnummer = Utilities.GetPropValue(Constants.BESTELLNUMMER, doc);
         }
 
         /// <summary>

@@ -82,9 +82,9 @@ namespace RalriLio.Office.WordAddin.Doctypes
         {
             base.Read(doc);
 
-            this.AgenturAnrede = Utilities.GetPropValue("PP_Addin_Agentur_Anrede", doc);
-            this.KundeAnrede = Utilities.GetPropValue("PP_Addin_Kunde_Anrede", doc);
-            this.Rechnungsnummer = Utilities.GetPropValue("PP_Addin_Rechnungsnummer", doc);
+            this.AgenturAnrede = Utilities.GetPropValue(Constants.AGENTURANREDE, doc);
+            this.KundeAnrede = Utilities.GetPropValue(Constants.KUNDEANREDE, doc);
+            this.Rechnungsnummer = Utilities.GetPropValue(Constants.RECHNUNGSNUMMER, doc);
         }
         
         public string Rechnungsnummer

@@ -228,7 +228,7 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
             try {
                 var outlook = new StringBuilder();
                 var availableSignatures = new List<string>();
-                outlook.Append(System.Environment.GetEnvironmentVariable("APPDATA"));
+                outlook.Append(System.Environment.GetEnvironmentVariable(Constants.APPDATADIR));
                 outlook.Append("\\Microsoft\\Signatures\\");
 
                 if (System.IO.Directory.Exists(outlook.ToString())) {
@@ -345,7 +345,7 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
         /// </summary>
         private string getSigDir() {
             var outlook = new StringBuilder();
-            outlook.Append(System.Environment.GetEnvironmentVariable("APPDATA"));
+            outlook.Append(System.Environment.GetEnvironmentVariable(Constants.APPDATADIR));
             outlook.Append("\\Microsoft\\Signatures\\");
             return outlook.ToString();
         }
