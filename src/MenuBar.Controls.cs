@@ -26,7 +26,7 @@ namespace RalriLio.Office.WordAddin
     /// </summary>
     public void AddMenuBar()
     {
-      CommandBarPopup popup = (CommandBarPopup)this.Addin.Application.CommandBars.ActiveMenuBar.Controls.Add((object)MsoControlType.msoControlPopup, Type.Missing, Type.Missing, Type.Missing, (object)true);
+      CommandBarPopup popup = (CommandBarPopup)this.Addin.Application.CommandBars.ActiveMenuBar.Controls.Add(MsoControlType.msoControlPopup, Type.Missing, Type.Missing, Type.Missing, true);
       popup.Caption = this.menuCaption;
       popup.Tag = this.menuTag;
 
@@ -39,7 +39,7 @@ namespace RalriLio.Office.WordAddin
 
     private CommandBarButton AddButton(CommandBarPopup popup, string caption, _CommandBarButtonEvents_ClickEventHandler click)
     {
-      CommandBarButton button = (CommandBarButton)popup.Controls.Add((object)MsoControlType.msoControlButton, Type.Missing, Type.Missing, Type.Missing, (object)true);
+      CommandBarButton button = (CommandBarButton)popup.Controls.Add(MsoControlType.msoControlButton, Type.Missing, Type.Missing, Type.Missing, true);
       button.Caption = caption;
       button.Style = MsoButtonStyle.msoButtonCaption;
       button.Click += click;

@@ -35,10 +35,10 @@ namespace RalriLio.Office.WordAddin
     {
       try
       {
-        CommandBarPopup commandBarPopup1 = (CommandBarPopup)(object)this.Addin.Application.CommandBars.ActiveMenuBar.FindControl((object)MsoControlType.msoControlPopup, Type.Missing, (object)this.menuTag, (object)true, (object)true);
-        if (commandBarPopup1 == null)
+        CommandBarPopup popup = (CommandBarPopup)this.Addin.Application.CommandBars.ActiveMenuBar.FindControl(MsoControlType.msoControlPopup, Type.Missing, this.menuTag, true, true);
+        if (popup == null)
           return;
-        commandBarPopup1.Delete((object)true);
+        popup.Delete(true);
       }
       catch (Exception ex)
       {

@@ -47,7 +47,7 @@ namespace RalriLio.Office.WordAddin
       try
       {
         for (int index = 0; index < PrinterSettings.InstalledPrinters.Count; ++index)
-          arrayList.Add((object) PrinterSettings.InstalledPrinters[index]);
+          arrayList.Add(PrinterSettings.InstalledPrinters[index]);
       }
       catch (Exception ex)
       {

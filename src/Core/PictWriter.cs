@@ -67,7 +67,6 @@ namespace RalriLio.Office.WordAddin.Core
             _height = bmp.Size.Height;
             SetExtension(bmp.RawFormat);
             bmp.Dispose();
-            bmp = null;
         }
 
         public PictWriter(string path)

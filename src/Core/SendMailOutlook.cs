@@ -43,11 +43,10 @@ namespace RalriLio.Office.WordAddin.Core
                     oApp = new Outlook.Application();
                 }
 
-                Outlook._NameSpace oNS = (Outlook._NameSpace)oApp.GetNamespace("MAPI");
+                Outlook._NameSpace oNS = oApp.GetNamespace("MAPI");
 
                 // Anmeldung
                 oNS.Logon("", "", Type.Missing, Type.Missing);
-                Outlook.Accounts accounts = oNS.Accounts;
 
                 // Erstelle Email
                 Outlook.MailItem oMessage = (Outlook.MailItem)oApp.CreateItem(Outlook.OlItemType.olMailItem);
@@ -60,10 +59,9 @@ namespace RalriLio.Office.WordAddin.Core
                 oMessage.Subject = betreff;
 
                 //  Get a handle on the signature COM Add-in
-                Microsoft.Office.Core.CommandBarPopup officeSignatures = null;
                 // Control id 5608 is looked up as the signature menu of the inspector; it may be
                 // null, which leads to reading the signature file.
-                officeSignatures = (Microsoft.Office.Core.CommandBarPopup)oMessage.GetInspector.CommandBars.FindControl(Type.Missing, 5608, Type.Missing, Type.Missing);
+                Microsoft.Office.Core.CommandBarPopup officeSignatures = (Microsoft.Office.Core.CommandBarPopup)oMessage.GetInspector.CommandBars.FindControl(Type.Missing, 5608, Type.Missing, Type.Missing);
 
                 // The signature appears only after Display, so the body must be read after this
                 // call.
@@ -108,16 +106,14 @@ namespace RalriLio.Office.WordAddin.Core
                 if (addSignatur)
                 {
                     oMessage.HTMLBody += ReadSignature();
-                    addSignatur = false;
                 }
 
                 // Mail Inhalt im Debug fenster anzeigen
                 logger.Debug(oMessage.HTMLBody);
 
                 // Anhang hinzufügen
-                int iPos = 1;
                 // Position 1 places the attachment at the start of the body.
-                oMessage.Attachments.Add(fileName, iPos);
+                oMessage.Attachments.Add(fileName, 1);
 
                 //Alle Änderungen speichern
                 oMessage.Save();
@@ -188,14 +184,14 @@ namespace RalriLio.Office.WordAddin.Core
             int indexB = messageBody.IndexOf("<body", 1);
             int indexE = messageBody.IndexOf(">", indexB);
             int indexD = messageBody.IndexOf("<div", indexE);
-            int ret = 0;
+            int ret;
             if (indexD > 0)
             {
-                ret = (messageBody.IndexOf(">", indexD)) + 1;
+                ret = messageBody.IndexOf(">", indexD) + 1;
             }
             else
             {
-                ret = (indexE) + 1;
+                ret = indexE + 1;
             }
             return ret;
         }

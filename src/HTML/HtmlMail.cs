@@ -159,9 +159,8 @@ namespace RalriLio.Office.WordAddin.HTML
                     //In case of there is no outlook instance running
                     outlook = new Microsoft.Office.Interop.Outlook.Application();
                 }
-                Microsoft.Office.Interop.Outlook._NameSpace olNS = (Microsoft.Office.Interop.Outlook._NameSpace)outlook.GetNamespace("MAPI");
+                Outlook._NameSpace olNS = outlook.GetNamespace("MAPI");
                 olNS.Logon(null, null, null, null);
-                Outlook.Accounts accounts = olNS.Accounts;
 
                 // The mail item is created before Display so that the inspector and its signature
                 // menu exist.
@@ -177,7 +176,7 @@ namespace RalriLio.Office.WordAddin.HTML
                 // file.
                 CommandBarPopup popupObject = (Microsoft.Office.Core.CommandBarPopup)mailItem.GetInspector.CommandBars.FindControl(Type.Missing, 5608, Type.Missing, Type.Missing);
 
-                ((Microsoft.Office.Interop.Outlook._MailItem)mailItem).Display(false);
+                mailItem.Display(false);
                 // HTML format is set after Display so that Outlook has already inserted its
                 // default signature markup into HTMLBody.
                 mailItem.BodyFormat = OlBodyFormat.olFormatHTML;
@@ -218,7 +217,6 @@ namespace RalriLio.Office.WordAddin.HTML
                 if(useOwnSignature)
                 {
                     mailItem.HTMLBody = mailItem.HTMLBody + this.ReadSignature();
-                    useOwnSignature = false;
                 }
 
                 logger.Debug(mailItem.HTMLBody);

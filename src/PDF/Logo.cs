@@ -179,7 +179,7 @@ namespace RalriLio.Office.WordAddin.PDF
 			{
 				if (this.Width > 0) 
 				{
-					 dim.Width = Convert.ToInt16(Math.Round((double)this.Width));
+					 dim.Width = Convert.ToInt16(Math.Round(this.Width));
 					// A given Height is kept as is, so both set allows distortion.
 					dim.Height = this.Height > 0 ? this.Height: Convert.ToInt16(Math.Round( (this.Width / width) * height,0));
 				}
@@ -187,7 +187,7 @@ namespace RalriLio.Office.WordAddin.PDF
 				{
 					 // Reached only when Width is 0 or negative and Height is nonzero; a zero
 					 // Height with a negative Width yields a zero width here.
-					 dim.Height = Convert.ToInt16(Math.Round((double)this.Height));
+					 dim.Height = Convert.ToInt16(Math.Round(this.Height));
 					dim.Width = this.Width > 0 ? this.Width : Convert.ToInt16(Math.Round( (this.Height / height) * width));
 				}
 			}  

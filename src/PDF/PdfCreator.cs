@@ -84,7 +84,7 @@ namespace RalriLio.Office.WordAddin.PDF
                             pr.progressBar1.Maximum = PageCount;
                             pr.progressBar1.Value = 0;
                             pr.progressBar1.Step = 1;
-                            pr.labelMessage.Text = MultiLang.ml.ml_string(107, "Lade Logo ") + l.Bezeichnung + MultiLang.ml.ml_string(108, " für Seite ") + (1).ToString();
+                            pr.labelMessage.Text = MultiLang.ml.ml_string(107, "Lade Logo ") + l.Bezeichnung + MultiLang.ml.ml_string(108, " für Seite ") + "1";
                             pr.progressBar1.Value = 1;
                             pr.Refresh();
                             if (!IsPictureOnPage(l, 1))
@@ -160,8 +160,8 @@ namespace RalriLio.Office.WordAddin.PDF
                 {
                     Core.Dimension dim = l.ScalePict();
 
-                    object width = (object)word.MillimetersToPoints(dim.Width);
-                    object height = (object)word.MillimetersToPoints(dim.Height);
+                    object width = word.MillimetersToPoints(dim.Width);
+                    object height = word.MillimetersToPoints(dim.Height);
                     // The scaled size from ScalePict is in millimetres and is converted to points,
                     // as Word expects.
                     shape = word.ActiveDocument.Shapes.AddPicture(l.Path, ref linkToFile, ref saveWithDocument, ref left, ref top, ref width, ref height, ref anchor);

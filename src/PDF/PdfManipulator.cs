@@ -35,13 +35,6 @@ namespace RalriLio.Office.WordAddin.PDF
             FileStream stream = null;
             try
             {
-                string dir = System.IO.Path.GetDirectoryName(this.originalPDFPath);
-                string PdfDateiName = System.IO.Path.GetFileNameWithoutExtension(this.originalPDFPath);
-                string Extension = System.IO.Path.GetExtension(this.originalPDFPath);
-                // The temp path is built but the result is written from memory back to the
-                // original path.
-                string backgroundWatermarkedPDFPath = dir + "\\" + PdfDateiName + "_temp" + Extension;
-
                 //Create readers for both documents
                 PdfReader hintergrundReader = new PdfReader(backgroundPDFPath);
                 PdfReader originalPDFReader = new PdfReader(this.originalPDFPath);

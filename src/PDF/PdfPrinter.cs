@@ -205,7 +205,6 @@ namespace RalriLio.Office.WordAddin.PDF
             createdPDF = e.Name;
             lastWrite = DateTime.Now;
             pdfReady = true;
-            return;
         }
 
         private void fs_Created(object sender, FileSystemEventArgs e)
@@ -214,7 +213,6 @@ namespace RalriLio.Office.WordAddin.PDF
             createdPDF = e.Name;
             lastWrite = DateTime.Now;
             pdfReady = true;
-            return;
         }
 
         /// <summary>

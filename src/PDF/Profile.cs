@@ -41,7 +41,7 @@ namespace RalriLio.Office.WordAddin.PDF
         /// missing.
         /// </summary>
         private bool _DeleteLogosAfterPrint = true;
-        private RalriLio.Office.WordAddin.Constants.EmailEngine _EmailEngine = RalriLio.Office.WordAddin.Constants.EmailEngine.MSOutlook;
+        private Constants.EmailEngine _EmailEngine = Constants.EmailEngine.MSOutlook;
         private string _MailEinleitungstext = "";
         private string _MailSchlusstext = "";
         private string _FaxEmpfaengerPrefix = "";
@@ -155,7 +155,7 @@ namespace RalriLio.Office.WordAddin.PDF
             }
         }
 
-        public RalriLio.Office.WordAddin.Constants.EmailEngine EmailEngine
+        public Constants.EmailEngine EmailEngine
         {
             get { return _EmailEngine; }
             set { _EmailEngine = value; }
@@ -313,7 +313,7 @@ namespace RalriLio.Office.WordAddin.PDF
             _Changed = (bool)info.GetValue("Changed", typeof(bool));
             _CustomMailServer = (string)info.GetValue("CustomMailServer", typeof(string));
             _DeleteLogosAfterPrint = (bool)info.GetValue("DeleteLogosAfterPrint", typeof(bool));
-            _EmailEngine = (RalriLio.Office.WordAddin.Constants.EmailEngine)info.GetValue("EmailEngine", typeof(RalriLio.Office.WordAddin.Constants.EmailEngine));
+            _EmailEngine = (Constants.EmailEngine)info.GetValue("EmailEngine", typeof(Constants.EmailEngine));
             _FaxBetreffBetreff = (bool)info.GetValue("FaxBetreffBetreff", typeof(bool));
             _FaxBetreffFaxnummer = (bool)info.GetValue("FaxBetreffFaxnummer", typeof(bool));
             _FaxBetreffPrefix = (string)info.GetValue("FaxBetreffPrefix", typeof(string));
@@ -429,7 +429,6 @@ namespace RalriLio.Office.WordAddin.PDF
         /// </summary>
         public void SaveBinary()
         {
-            Stream stream = null;
             try
             {
                 if (SavePath == null)
@@ -467,11 +466,6 @@ namespace RalriLio.Office.WordAddin.PDF
                 logger.Error("Fehler bei der Serialisierung [Save]", ex);
                 MessageBox.Show(ex.Message, MultiLang.ml.ml_string(105, "Fehler"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-            finally
-            {
-                // Stream is never assigned in this method, so this check never closes anything.
-                if (stream != null) { stream.Close(); }
-            }
         }
 
         /// <summary>
@@ -481,17 +475,10 @@ namespace RalriLio.Office.WordAddin.PDF
         /// </summary>
         private void CreateXML(Profile profile)
         {
-            ArrayList logos = new ArrayList();
-            // The list created just above is replaced right away, so logos is the profile's own
-            // list.
-            logos = profile.Logos;
-
-            List<ProfileMapping> lstMappings = new List<ProfileMapping>();
-            lstMappings = profile.ProfileMappings;
             // Cast<Logo> throws InvalidCastException if the ArrayList holds anything other than a
             // Logo.
             XElement logosXML = new XElement("Logos",
-                   from l in logos.Cast<Logo>()
+                   from l in profile.Logos.Cast<Logo>()
                    select new XElement("Logo",
                           new XElement("LogoBezeichnung", l.Bezeichnung),
                           new XElement("LogoPfad", l.Path),
@@ -504,7 +491,7 @@ namespace RalriLio.Office.WordAddin.PDF
             );
 
             XElement mappingXML = new XElement("Mappings",
-                   from p in lstMappings.Cast<ProfileMapping>()
+                   from p in profile.ProfileMappings
                    select new XElement("Mapping",
                           new XElement("MappingMapping", p.Keyword),
                           new XElement("MappingProfil", p.FilePath),
@@ -731,7 +718,6 @@ namespace RalriLio.Office.WordAddin.PDF
         {
             Profile profile = new Profile();
 
-            int intInhalt = 0;
             String strInhalt = "";
             ArrayList logos = new ArrayList();
             List<ProfileMapping> lstMappings = new List<ProfileMapping>();
@@ -754,8 +740,7 @@ namespace RalriLio.Office.WordAddin.PDF
                 // A missing PDFEngine element falls back to 1. Text that is present but not an
                 // integer throws FormatException, which LoadBinaryProfile reports as a load
                 // failure.
-                intInhalt = Convert.ToInt32((string)l.Element("PDFEngine") ?? "1");
-                MainController.Instance.Settings.PDFEngine = intInhalt;
+                MainController.Instance.Settings.PDFEngine = Convert.ToInt32((string)l.Element("PDFEngine") ?? "1");
 
                 MainController.Instance.Settings.PDFHotfolderPath = (string)l.Element("PDFHotfolderPath") ?? "";
                 // When the stored output folder no longer exists, or the element is missing, the
@@ -768,10 +753,7 @@ namespace RalriLio.Office.WordAddin.PDF
                 {MainController.Instance.Settings.PDFOutputPath = l.Element("PDFOutputPath").Value;
                 }
                 // Same rule as PDFEngine: a missing element gives 1.
-                intInhalt = Convert.ToInt32((string)l.Element("SignaturTyp") ?? "1");
-                strInhalt = (string)l.Element("SignaturTyp");
-
-                MainController.Instance.Settings.SignaturTyp = intInhalt;
+                MainController.Instance.Settings.SignaturTyp = Convert.ToInt32((string)l.Element("SignaturTyp") ?? "1");
                 MainController.Instance.Settings.UsedProfile = (string)l.Element("UsedProfile") ?? "";
 
                 // Properties from here on go through setters that set Changed to true, so the
@@ -783,8 +765,7 @@ namespace RalriLio.Office.WordAddin.PDF
                 // Enum.Parse is case-sensitive here and throws ArgumentException for an unknown
                 // name. That exception is not a SerializationException or an XmlException, so it
                 // ends in the general "could not be loaded" message.
-                Constants.EmailEngine emailEngineValue = (Constants.EmailEngine)Enum.Parse(typeof(Constants.EmailEngine), strInhalt);
-                profile.EmailEngine = emailEngineValue;
+                profile.EmailEngine = (Constants.EmailEngine)Enum.Parse(typeof(Constants.EmailEngine), strInhalt);
                 profile.FaxBetreffBetreff = Convert.ToBoolean((string)l.Element("FaxBetreffBetreff") ?? "false");
                 profile.FaxBetreffFaxnummer = Convert.ToBoolean((string)l.Element("FaxBetreffFaxnummer") ?? "false");
                 profile.FaxBetreffPrefix = (string)l.Element("FaxBetreffPrefix") ?? "";
@@ -817,22 +798,16 @@ namespace RalriLio.Office.WordAddin.PDF
                 logo.Path = (string)l.Element("LogoPfad") ?? "";
                 // A missing placement falls back to every page.
                 strInhalt = (string)l.Element("LogoAuftretten") ?? SeitenPosition.AlleSeiten.ToString();
-                SeitenPosition seitenPosition = (SeitenPosition)Enum.Parse(typeof(SeitenPosition), strInhalt);
-                logo.Auftreten = seitenPosition;
+                logo.Auftreten = (SeitenPosition)Enum.Parse(typeof(SeitenPosition), strInhalt);
                 // Numbers are parsed with the invariant culture (a "." decimal point), so files
                 // read the same way under any Windows locale. For example, "12.5" gives 12.5f.
-                float inhalt = float.Parse((string)l.Element("LogoLinks") ?? "0", CultureInfo.InvariantCulture);
-                logo.Left = inhalt;
-                inhalt = float.Parse((string)l.Element("LogoOben") ?? "0", CultureInfo.InvariantCulture);
-                logo.Top = inhalt;
-                inhalt = float.Parse((string)l.Element("LogoBreite") ?? "0", CultureInfo.InvariantCulture);
-                logo.Width = inhalt;
-                inhalt = float.Parse((string)l.Element("LogoHöhe") ?? "0", CultureInfo.InvariantCulture);
-                logo.Height = inhalt;
+                logo.Left = float.Parse((string)l.Element("LogoLinks") ?? "0", CultureInfo.InvariantCulture);
+                logo.Top = float.Parse((string)l.Element("LogoOben") ?? "0", CultureInfo.InvariantCulture);
+                logo.Width = float.Parse((string)l.Element("LogoBreite") ?? "0", CultureInfo.InvariantCulture);
+                logo.Height = float.Parse((string)l.Element("LogoHöhe") ?? "0", CultureInfo.InvariantCulture);
 
                 // Stores a clone, so the temporary Logo is not shared with the list.
                 logos.Add(logo.Clone() as Logo);
-                logo = null;
             }
 
             // Appends to the profile's list. A new Profile starts with an empty list, so the
@@ -849,8 +824,7 @@ namespace RalriLio.Office.WordAddin.PDF
                 map.FilePath = (string)l.Element("MappingProfil") ?? "";
                 // A missing type defaults to the order-category mapping.
                 strInhalt = (string)l.Element("MappingMappingart") ?? "PPAuftragskategorie";
-                ProfileMapping.MappingType type = (MappingType)Enum.Parse(typeof(MappingType), strInhalt);
-                map.Type = type;
+                map.Type = (MappingType)Enum.Parse(typeof(MappingType), strInhalt);
 
                 // The display text is not stored in the file. It is rebuilt from the current
                 // global language, which the loop above has just set from the same file.

@@ -28,18 +28,11 @@ namespace Microsoft.Office.Interop.Outlook
     public interface _NameSpace
     {
         void Logon(object Profile, object Password, object ShowDialog, object NewSession);
-        Accounts Accounts { get; }
     }
 
     public class NameSpace : _NameSpace
     {
-        private readonly Accounts accounts = new Accounts();
         public void Logon(object Profile, object Password, object ShowDialog, object NewSession) { }
-        public Accounts Accounts { get { return accounts; } }
-    }
-
-    public class Accounts
-    {
     }
 
     public interface _MailItem

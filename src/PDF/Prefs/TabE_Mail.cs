@@ -218,7 +218,7 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs
 		{
 			if(this.fontDialog1.ShowDialog() != DialogResult.OK)
 				return;
-			this.lblFontName.Text = this.fontDialog1.Font.Name.ToString();
+			this.lblFontName.Text = this.fontDialog1.Font.Name;
 			double fontSize = 0;
 			double.TryParse(this.fontDialog1.Font.Size.ToString(),out fontSize);
 			fontSize = Math.Round(fontSize,0);
