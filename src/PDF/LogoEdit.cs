@@ -33,7 +33,7 @@ namespace RalriLio.Office.WordAddin.PDF
             this.fileSelectorBild = new FileSelector { FilePath = logo.Path, FileFilter = "Bilder (*.bmp;*.gif;*.jpg;*.jpeg;*.png;*.tif)|*.bmp;*.gif;*.jpg;*.jpeg;*.png;*.tif" };
             this.comboBoxAuftreten = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
             foreach (SeitenPosition position in Enum.GetValues(typeof(SeitenPosition)))
-                this.comboBoxAuftreten.Items.Add(new SeitenPositionExtensions(position.ToString(), position));
+                this.comboBoxAuftreten.Items.Add(new SeitenPositionVO(position.ToString(), position));
             this.comboBoxAuftreten.SelectedIndex = (int)logo.Auftreten;
             this.numericLeft = Millimetres(logo.Left);
             this.numericTop = Millimetres(logo.Top);
@@ -70,7 +70,7 @@ namespace RalriLio.Office.WordAddin.PDF
         private void value_Changed(object sender, EventArgs e)
         {
             this.logo.Path = this.fileSelectorBild.FilePath;
-            this.logo.Auftreten = ((SeitenPositionExtensions)this.comboBoxAuftreten.SelectedItem).SeitenPosition;
+            this.logo.Auftreten = ((SeitenPositionVO)this.comboBoxAuftreten.SelectedItem).SeitenPosition;
             this.logo.Left = (float)this.numericLeft.Value;
             this.logo.Top = (float)this.numericTop.Value;
             this.logo.Width = (float)this.numericWidth.Value;

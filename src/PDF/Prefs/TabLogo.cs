@@ -70,7 +70,7 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
 		}
 
 		private void createTabPageFromLogo(Logo logo) {
-			MyTabPage tabPage = new MyTabPage(logo);
+			LogoTabPage tabPage = new LogoTabPage(logo);
 			tabPage.Text = logo.Bezeichnung;
 			tabPage.Controls.Add(logo.LogoEdit);
 			tabControlLogos.TabPages.Add(tabPage);
@@ -81,7 +81,7 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
 
 		private void buttonDelete_Click(object sender, EventArgs e) {
 			// Nothing selected means nothing to delete.
-			MyTabPage t = (MyTabPage)tabControlLogos.SelectedTab;
+			LogoTabPage t = (LogoTabPage)tabControlLogos.SelectedTab;
 			if (t == null)
 				return;
 
@@ -189,10 +189,10 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
 	/// <summary>
 	/// Ties a tab page to its Logo and keeps the tab title in step with the editor's name field.
 	/// </summary>
-	internal class MyTabPage : TabPage {
+	internal class LogoTabPage : TabPage {
 		private Logo _Logo;
 		public Logo Logo { get { return _Logo; } set { _Logo = value; } }
-		public MyTabPage(Logo logo) {
+		public LogoTabPage(Logo logo) {
 			this.Logo = logo;
 			logo.LogoEdit.Changed += new LogoEdit.ChangedHandler(LogoEdit_Changed);
 		}

@@ -3,8 +3,8 @@ namespace RalriLio.Office.WordAddin.PDF {
     /// Display wrapper for a SeitenPosition, so a list or combo box can show a text in the current
     /// UI language through ToString().
     /// </summary>
-    public class SeitenPositionExtensions {
-        public SeitenPositionExtensions(string text, SeitenPosition seitenPosition) {
+    public class SeitenPositionVO {
+        public SeitenPositionVO(string text, SeitenPosition seitenPosition) {
             Text = text;
             SeitenPosition = seitenPosition;
         }
