@@ -78,7 +78,7 @@ namespace RalriLio.Office.WordAddin
     /// <returns></returns>
     public static String GetPropValue(String CustomProperty, Microsoft.Office.Interop.Word.Document doc)
     {
-      String vType = null;
+      String propValue = null;
 
       lock (Application)
       {
@@ -90,7 +90,7 @@ namespace RalriLio.Office.WordAddin
             {
               if (Convert.ToString(c.Value).Trim().Length > 0)
               {
-                vType = Convert.ToString(c.Value);
+                propValue = Convert.ToString(c.Value);
               }
             }
           }
@@ -100,7 +100,7 @@ namespace RalriLio.Office.WordAddin
           logger.Error("Fehler in den Utilities", _exp);
         }
 
-        return vType;
+        return propValue;
       }
     }
 
@@ -155,10 +155,10 @@ namespace RalriLio.Office.WordAddin
     public static String GetValidFileName(String path)
     {
       String validFileName = path;
-      int length = validFileName.IndexOfAny(Path.GetInvalidFileNameChars());
-      if (length >= 0)
+      int invalidIndex = validFileName.IndexOfAny(Path.GetInvalidFileNameChars());
+      if (invalidIndex >= 0)
       {
-        validFileName = validFileName.Remove(length, 1);
+        validFileName = validFileName.Remove(invalidIndex, 1);
         validFileName = GetValidFileName(validFileName);
       }
       return validFileName;

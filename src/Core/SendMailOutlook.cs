@@ -140,20 +140,20 @@ namespace RalriLio.Office.WordAddin.Core
             DirectoryInfo diSignature = new DirectoryInfo(sDefaultSignaturePath);
             if (diSignature.Exists)
             {
-                FileInfo[] Dat = diSignature.GetFiles("*.htm");
-                if (Dat.Length > 0)
+                FileInfo[] signatureFiles = diSignature.GetFiles("*.htm");
+                if (signatureFiles.Length > 0)
                 {
 
-                    for (int i = 0; i < Dat.Count(); i++)
+                    for (int i = 0; i < signatureFiles.Count(); i++)
                     {
 
-                        StreamReader fs1 = new StreamReader(Dat[i].FullName, Encoding.Default);
-                        body = fs1.ReadToEnd();
-                        fs1.Close();
-                        fs1.Dispose();
+                        StreamReader reader = new StreamReader(signatureFiles[i].FullName, Encoding.Default);
+                        body = reader.ReadToEnd();
+                        reader.Close();
+                        reader.Dispose();
                         if (!String.IsNullOrEmpty(body))
                         {
-                            string signatureName = Dat[i].Name.Replace(Dat[i].Extension, String.Empty);
+                            string signatureName = signatureFiles[i].Name.Replace(signatureFiles[i].Extension, String.Empty);
 
                             if (signatureName == MainController.Instance.Settings.OutlookSignatur)
                             {

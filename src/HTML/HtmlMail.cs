@@ -212,7 +212,7 @@ namespace RalriLio.Office.WordAddin.HTML
                 string mailText = new StringBuilder("<p class=MsoNormal>").Append(emailText.Replace(Environment.NewLine, "<br>")).Append("</p>").ToString();
                 mailItem.HTMLBody = mailItem.HTMLBody.Insert(pos, mailText + documentContent);
 
-                // This runs only when the ZKO signature was requested but the menu control was
+                // This runs only when the Outlook signature was requested but the menu control was
                 // missing.
                 if(useOwnSignature)
                 {

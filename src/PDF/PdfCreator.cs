@@ -133,13 +133,13 @@ namespace RalriLio.Office.WordAddin.PDF
         {
             object Missing = System.Type.Missing;
 
-            object oStyleHeading1 = WdGoToItem.wdGoToPage;
+            object goToWhat = WdGoToItem.wdGoToPage;
 
-            object FontName = WdGoToDirection.wdGoToFirst;
+            object goToWhich = WdGoToDirection.wdGoToFirst;
 
-            object FontSize = page;
+            object goToCount = page;
 
-            object objUnit = System.Type.Missing;
+            object goToName = System.Type.Missing;
 
             try
             {
@@ -148,7 +148,7 @@ namespace RalriLio.Office.WordAddin.PDF
                 word.Selection.WholeStory();
                 // GoTo with the first-page direction and a count of the page number jumps to that
                 // absolute page, so the anchor range lies on the target page.
-                Range range = word.Selection.GoTo(ref oStyleHeading1, ref FontName, ref FontSize, ref objUnit);
+                Range range = word.Selection.GoTo(ref goToWhat, ref goToWhich, ref goToCount, ref goToName);
                 object linkToFile = true;
                 object saveWithDocument = false;
                 Shape shape;

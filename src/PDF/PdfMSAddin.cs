@@ -13,7 +13,7 @@ namespace RalriLio.Office.WordAddin.PDF
         private static readonly ILog logger = LogManager.GetLogger(typeof(PdfMSAddin));
         private Doctypes.DocumentData documentData;
         private Profile profile;
-        private Core.SendMail ppm;
+        private Core.SendMail sendMail;
         private Constants.MailType type;
 
         protected override void CreatePDF(object otype, object threadStartObject)
@@ -28,7 +28,7 @@ namespace RalriLio.Office.WordAddin.PDF
                 documentData = o.DocumentData;
                 profile = MainController.Instance.ActProfile;
 
-                ppm = Core.SendMail.CreateByType(profile.EmailEngine);
+                sendMail = Core.SendMail.CreateByType(profile.EmailEngine);
 
                 // Outlook cannot send faxes, so this path is stopped before any logo or export
                 // work.
@@ -65,9 +65,9 @@ namespace RalriLio.Office.WordAddin.PDF
                          true, true, false, ref oMissing
                     );
                 }
-                catch (Exception exExcel)
+                catch (Exception exExport)
                 {
-                    logger.Error("Fehler beim Erstellen des PDF [CreateAndMailPDF]", exExcel);
+                    logger.Error("Fehler beim Erstellen des PDF [CreateAndMailPDF]", exExport);
                     // The placed logos are cleaned up also when the export fails.
                     CleanUp(profile);
                     // The message is for the user and the Word error goes only to the log.
@@ -98,7 +98,7 @@ namespace RalriLio.Office.WordAddin.PDF
             {
                 string myBody = CreateEmailBody(profile, documentData, receiver);
 
-                ppm.SendEmailWithAttachement(
+                sendMail.SendEmailWithAttachement(
                     documentData.GetMailAdress(receiver,type),
                     MainController.Instance.Settings.AbsenderEmail,
                     documentData.GetEmailSubject(receiver, type),

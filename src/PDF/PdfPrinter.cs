@@ -15,7 +15,7 @@ namespace RalriLio.Office.WordAddin.PDF
 
         private Application app;
         private Profile profile;
-        private Core.SendMail ppm;
+        private Core.SendMail sendMail;
         private Doctypes.DocumentData documentData;
         private Constants.MailType type;
         /// <summary>
@@ -82,7 +82,7 @@ namespace RalriLio.Office.WordAddin.PDF
                 documentData = o.DocumentData;
                 profile = MainController.Instance.ActProfile;
 
-                ppm = Core.SendMail.CreateByType(profile.EmailEngine);
+                sendMail = Core.SendMail.CreateByType(profile.EmailEngine);
 
                 // Logo auf Briefpapier platzieren
                 if (profile.Logos.Count > 0)
@@ -249,14 +249,14 @@ namespace RalriLio.Office.WordAddin.PDF
                     string myBody = CreateEmailBody(profile, documentData, receiver);
                     // The attachment path is rebuilt from the output folder and the watched name,
                     // not taken from PdfPath.
-                    string ss = MainController.Instance.Settings.PDFOutputPath + @"\" + createdPDF;
+                    string attachmentPath = MainController.Instance.Settings.PDFOutputPath + @"\" + createdPDF;
 
-                    ppm.SendEmailWithAttachement(
+                    sendMail.SendEmailWithAttachement(
                         documentData.GetMailAdress(receiver, type),
                         MainController.Instance.Settings.AbsenderEmail,
                         documentData.GetEmailSubject(receiver, type),
                         myBody,
-                        ss);
+                        attachmentPath);
                 }
             }
             catch (System.Threading.ThreadAbortException exThread)

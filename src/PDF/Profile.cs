@@ -906,7 +906,7 @@ namespace RalriLio.Office.WordAddin.PDF
 
         private sealed class SimpleDeserializationBinder : SerializationBinder
         {
-            public override Type BindToType(string assemblerName, string typeName)
+            public override Type BindToType(string assemblyName, string typeName)
             {
                 Version ver = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
 
@@ -914,40 +914,40 @@ namespace RalriLio.Office.WordAddin.PDF
 
                 int nameCompareLength = assemblyToCompare.Length;
 
-                int testvalue = assemblerName.IndexOf(assemblyToCompare);
+                int namePosition = assemblyName.IndexOf(assemblyToCompare);
 
-                if (testvalue != -1)
+                if (namePosition != -1)
                 {
                     // Looks for the comma that follows the version text. If there is no such
                     // comma, this is -1 and the Substring below throws
                     // ArgumentOutOfRangeException.
-                    int endOfAssemblyVersion = assemblerName.Substring(nameCompareLength + testvalue).IndexOf(",");
+                    int endOfAssemblyVersion = assemblyName.Substring(nameCompareLength + namePosition).IndexOf(",");
 
                     // String.Replace swaps every occurrence of the old version text, not just the
                     // one after the name, so any other part of the name holding the same text
                     // changes too.
-                    assemblerName = assemblerName.Replace(assemblerName.Substring(nameCompareLength + testvalue, endOfAssemblyVersion), ver.ToString());
+                    assemblyName = assemblyName.Replace(assemblyName.Substring(nameCompareLength + namePosition, endOfAssemblyVersion), ver.ToString());
                 }
 
-                testvalue = typeName.IndexOf(assemblyToCompare);
+                namePosition = typeName.IndexOf(assemblyToCompare);
 
-                if (testvalue != -1)
+                if (namePosition != -1)
                 {
                     // Type names of generics such as List<ProfileMapping> carry this assembly's
                     // full name inside the brackets, so the version is rewritten there as well.
-                    int endOfAssemblyVersion = typeName.Substring(nameCompareLength + testvalue).IndexOf(",");
+                    int endOfAssemblyVersion = typeName.Substring(nameCompareLength + namePosition).IndexOf(",");
 
-                    typeName = typeName.Replace(typeName.Substring(nameCompareLength + testvalue, endOfAssemblyVersion), ver.ToString());
+                    typeName = typeName.Replace(typeName.Substring(nameCompareLength + namePosition, endOfAssemblyVersion), ver.ToString());
                 }
 
                 Type type = Type.GetType(String.Format("{0}, {1}",
-                    typeName, assemblerName));
+                    typeName, assemblyName));
 
                 // Type.GetType returns null for a name it cannot resolve. Treating that the same
                 // as a forbidden type makes every unknown name fail with one exception type.
                 if (type == null || !IsPermittedType(type))
                 {
-                    throw new SerializationException(String.Format("Der Typ {0}, {1} ist in einem Profil nicht zulässig", typeName, assemblerName));
+                    throw new SerializationException(String.Format("Der Typ {0}, {1} ist in einem Profil nicht zulässig", typeName, assemblyName));
                 }
 
                 return type;

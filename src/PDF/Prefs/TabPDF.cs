@@ -73,9 +73,9 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
 		#region load & save
 
 		/// <summary>
-		/// Order matters. Setting the checkbox raises checkBox1_CheckedChanged, which sets
-		/// HasPdfBackground again. The path is applied last, so a stored path survives even when
-		/// the flag is false.
+		/// Order matters. Setting the checkbox raises HasPdfBackgroundCheckbox_CheckedChanged, which
+		/// sets HasPdfBackground again. The path is applied last, so a stored path survives even
+		/// when the flag is false.
 		/// </summary>
 		public override void LoadData(IProfile profile) {
 			base.LoadData(profile);
@@ -105,11 +105,11 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
 		/// <summary>
 		/// Keeps the field in step with the file picked in the selector.
 		/// </summary>
-		private void fileSelector1_FileSelectedEvent(object sender, FileSelectorEventArgs args) {
+		private void pdfBackgroundSelector_FileSelectedEvent(object sender, FileSelectorEventArgs args) {
 			this.PdfBackgroundPath = ((RalriLio.Office.WordAddin.PDF.Prefs.FileSelector)sender).FilePath;
 		}
 
-		private void checkBox1_CheckedChanged(object sender, System.EventArgs e) {
+		private void HasPdfBackgroundCheckbox_CheckedChanged(object sender, System.EventArgs e) {
 			CheckBox cb_sender = (CheckBox)sender;
 			// Any state other than Checked, including Indeterminate, counts as no background.
 			if(cb_sender.CheckState == CheckState.Checked) {
@@ -186,14 +186,14 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
 			this.pdfBackgroundSelector.FileTitle = null;
 			this.pdfBackgroundSelector.Mode = RalriLio.Office.WordAddin.PDF.Prefs.FileSelector.OperationMode.FileMode;
 			this.pdfBackgroundSelector.Name = "pdfBackgroundSelector";
-			this.pdfBackgroundSelector.FileSelectedEvent += new RalriLio.Office.WordAddin.PDF.Prefs.FileSelector.FileSelectedHandler(this.fileSelector1_FileSelectedEvent);
+			this.pdfBackgroundSelector.FileSelectedEvent += new RalriLio.Office.WordAddin.PDF.Prefs.FileSelector.FileSelectedHandler(this.pdfBackgroundSelector_FileSelectedEvent);
 			// 
 			// HasPdfBackgroundCheckbox
 			// 
 			resources.ApplyResources(this.HasPdfBackgroundCheckbox, "HasPdfBackgroundCheckbox");
 			this.HasPdfBackgroundCheckbox.Name = "HasPdfBackgroundCheckbox";
 			this.HasPdfBackgroundCheckbox.UseVisualStyleBackColor = true;
-			this.HasPdfBackgroundCheckbox.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+			this.HasPdfBackgroundCheckbox.CheckedChanged += new System.EventHandler(this.HasPdfBackgroundCheckbox_CheckedChanged);
 			// 
 			// TabPDF
 			// 

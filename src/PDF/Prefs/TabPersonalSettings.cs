@@ -323,7 +323,7 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
         #region "Validation der Eigenschaften"
 
         private void textBoxAbsenderEMail_Validating(object sender, System.ComponentModel.CancelEventArgs e) {
-            // A sender address is required only for the MAPI engine. Cancelling keeps the focus in
+            // A sender address is required only for the Direkt engine. Cancelling keeps the focus in
             // the field.
             if (this.Prefs.TabE_Mail.EmailEngine == Constants.EmailEngine.Direkt
                 && ((System.Windows.Forms.TextBox)sender).Text.Trim().Length == 0) {
@@ -350,7 +350,7 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
             return outlook.ToString();
         }
 
-        #region "IPreferences"
+        #region "IPersonalSettings"
 
         /// <summary>
         /// Setzt und gibt den Absendernamen zurück
