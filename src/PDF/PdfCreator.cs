@@ -208,11 +208,17 @@ namespace RalriLio.Office.WordAddin.PDF
             CreatePDF(Constants.MailType.Email, ThreadStartObject);
 
             // The background is laid into the file at PdfPath before mailing, so the sent file
-            // already carries it.
+            // already carries it; without it the job ends with an error and mails nothing.
             if (profile.HasPdfBackground)
             {
                 PdfManipulator p = new PdfManipulator(PdfPath);
-                p.AddBackgroundToPDF(profile.PdfBackgroundPath);
+                if (!p.AddBackgroundToPDF(profile.PdfBackgroundPath))
+                {
+                    MessageBox.Show(MultiLang.ml.ml_string(155, "Das Hintergrund-PDF konnte nicht unter das PDF gelegt werden."),
+                        MultiLang.ml.ml_string(105, "Fehler"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    RequestStop();
+                    return;
+                }
             }
 
             MailPDF();

@@ -29,8 +29,9 @@ namespace RalriLio.Office.WordAddin.PDF
         /// If the watermark PDF has more than one page, the first X pages in the PDF-file 
         /// will be watermarked page by page, where X is the pagenumber in the watermark pdf-file. The rest
         /// of the PDF-file will be watermarked with the last page of the watermark pdf-file.
+        /// Returns false, after logging why, when the background could not be laid.
         /// </summary>
-        public void AddBackgroundToPDF(string backgroundPDFPath)
+        public bool AddBackgroundToPDF(string backgroundPDFPath)
         {
             FileStream stream = null;
             try
@@ -71,6 +72,7 @@ namespace RalriLio.Office.WordAddin.PDF
                 stream = new FileStream(this.originalPDFPath, FileMode.Create, FileAccess.ReadWrite);
                 stream.Write(bytes, 0, bytes.Length);
                 stream.Flush();
+                return true;
             }
             catch (IOException ex)
             {
@@ -85,7 +87,7 @@ namespace RalriLio.Office.WordAddin.PDF
                 if (stream != null)
                     stream.Close();
             }
-
+            return false;
         }
     }
 }

@@ -36,12 +36,14 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
 		}
 
 		/// <summary>
-		/// Clears the pages first so a reload does not duplicate tabs. CreateLogoEdit must run
-		/// before each page is built, because the page subscribes to and hosts logo.LogoEdit.
+		/// Clears and disposes the pages first so a reload does not duplicate tabs. CreateLogoEdit
+		/// must run before each page is built, because the page subscribes to and hosts logo.LogoEdit.
 		/// </summary>
 		public override void LoadData(IProfile profile) {
 			base.LoadData(profile);
 			try {
+				for (int i = tabControlLogos.TabCount - 1; i >= 0; i--)
+					tabControlLogos.TabPages[i].Dispose();
 				tabControlLogos.TabPages.Clear();
 
 				foreach (Logo l in Profile.Logos) {
@@ -95,6 +97,7 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
 					MessageBoxIcon.Question) == DialogResult.Yes) {
 					Profile.Logos.Remove(l);
 					tabControlLogos.TabPages.Remove(t);
+					t.Dispose();
 				}
 			}
 			catch (Exception f) {
