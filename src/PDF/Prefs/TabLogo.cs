@@ -96,8 +96,14 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
 					MessageBoxButtons.YesNo,
 					MessageBoxIcon.Question) == DialogResult.Yes) {
 					Profile.Logos.Remove(l);
+					// Mono's WinForms fails to remove the page while the validation that this button
+					// postpones is pending, and leaves the page it selects next hidden: the focus runs
+					// that validation first, Show() brings the page up.
+					tabControlLogos.Focus();
 					tabControlLogos.TabPages.Remove(t);
 					t.Dispose();
+					if (tabControlLogos.SelectedTab != null)
+						tabControlLogos.SelectedTab.Show();
 				}
 			}
 			catch (Exception f) {
