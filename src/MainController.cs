@@ -31,7 +31,7 @@ namespace RalriLio.Office.WordAddin
             // The default profile is loaded first so that it stays in effect when no mapping
             // keyword matches.
             MainController.Instance.ActProfile = Profile.LoadBinaryProfile(MainController.Instance.Settings.UsedProfile);
-            string docType = Utilities.GetPropValue("PP_Addin_Mapping_Aukopf_Gruppe", doc);
+            string docGroup = Utilities.GetPropValue("PP_Addin_Mapping_Aukopf_Gruppe", doc);
             string docCategory = Utilities.GetPropValue("PP_Addin_Mapping_Aukopf_Kategorie", doc);
             // Mappings count only while mapping is active.
             if (!MainController.Instance.ActProfile.MappingActive)
@@ -40,7 +40,7 @@ namespace RalriLio.Office.WordAddin
             // also stops the search, leaving the default profile active.
             foreach (ProfileMapping mapping in MainController.Instance.ActProfile.ProfileMappings)
             {
-                if (mapping.Keyword.Equals(docType) || mapping.Keyword.Equals(docCategory))
+                if (mapping.Keyword.Equals(docGroup) || mapping.Keyword.Equals(docCategory))
                 {
                     logger.Debug("Mapping gefunden, es wird das folgende Profil verwendet: " + mapping.FilePath);
                     try

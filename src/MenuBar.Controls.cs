@@ -30,7 +30,7 @@ namespace RalriLio.Office.WordAddin
       popup.Caption = this.menuCaption;
       popup.Tag = this.menuTag;
 
-      this.menuCommand = this.AddButton(popup, this.menuPDFErstellen, this.menuCommand_Click);
+      this.Button_EmailPDF = this.AddButton(popup, this.menuPDFErstellen, this.Button_EmailPDF_Click);
       this.Button_Fax = this.AddButton(popup, "PDF erstellen und faxen", this.Button_Fax_Click);
       this.Button_HtmlMail = this.AddButton(popup, "Als HTML-Mail senden", this.Button_HtmlMail_Click);
       this.Button_DoSettings = this.AddButton(popup, this.menuSettingsAufrufen, this.Button_DoSettings_Click);

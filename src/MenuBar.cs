@@ -10,7 +10,7 @@ namespace RalriLio.Office.WordAddin
 {
   public partial class MenuBar
   {
-    private CommandBarButton menuCommand;
+    private CommandBarButton Button_EmailPDF;
     private CommandBarButton Button_DoSettings;
 
     private string menuTag;
@@ -47,7 +47,7 @@ namespace RalriLio.Office.WordAddin
     }
 
 
-    private void menuCommand_Click(CommandBarButton Ctrl, ref bool CancelDefault)
+    private void Button_EmailPDF_Click(CommandBarButton Ctrl, ref bool CancelDefault)
     {
       this.StartPdfJob(creator => creator.EmailPDF);
     }

@@ -117,11 +117,11 @@ namespace RalriLio.Office.WordAddin
 
       //alle CustomDocumentProperties durchgehen
       //wird die Eigenschaft gefunden, Wert ändern
-      foreach (Microsoft.Office.Core.DocumentProperty dctprps in objDocPrs)
+      foreach (Microsoft.Office.Core.DocumentProperty property in objDocPrs)
       {
-        if (dctprps.Name == CustomProperty)
+        if (property.Name == CustomProperty)
         {
-          dctprps.Value = Value;
+          property.Value = Value;
           PropertyExist = true;
         }
       }

@@ -63,9 +63,9 @@ namespace RalriLio.Office.WordAddin.HTML
                 string subject = documentData.GetEmailSubject(rec, Constants.MailType.Email);
                 // This path is passed along as the attachment name, but the body is built from the
                 // active document's clipboard HTML.
-                string files = MainController.Instance.Settings.PDFOutputPath + "\\" + documentData.PDFFilename;
+                string pdfPath = MainController.Instance.Settings.PDFOutputPath + "\\" + documentData.PDFFilename;
 
-                SendEmailWithAttachement(documentData, to, from, subject, emailBody, files);
+                SendEmailWithAttachement(documentData, to, from, subject, emailBody, pdfPath);
             }
         }
 

@@ -94,18 +94,18 @@ namespace RalriLio.Office.WordAddin.PDF
 
                 object oMissing = System.Type.Missing;
 
+                object oPrintOutOutputFileName = System.Type.Missing;
                 object oPrintOutFrom = System.Type.Missing;
-                object oPrintOutTo = System.Type.Missing;
                 object oPrintOutRange = WdPrintOutRange.wdPrintAllDocument;
-                object oPrintOutItem = 1;
-                object oPrintOutPages = WdPrintOutPages.wdPrintAllPages;
-                object oPrintOutCopies = false;
+                object oPrintOutCopies = 1;
+                object oPrintOutPageType = WdPrintOutPages.wdPrintAllPages;
+                object oPrintOutPrintToFile = false;
                 object oPrintOutCollate = false;
                 // Printing in the foreground makes PrintOut return only after Word has handed the
                 // job to the printer.
                 object oPrintOutBackground = false;
-                object oPrintOutAppendPrinter = System.Type.Missing;
-                object oPrintOutFile = "";
+                object oPrintOutFileName = System.Type.Missing;
+                object oPrintOutPages = "";
 
                 // The watcher starts before printing so the printer's first write to the folder is
                 // not missed.
@@ -123,16 +123,16 @@ namespace RalriLio.Office.WordAddin.PDF
                     ref oPrintOutBackground,
                     ref oMissing,
                     ref oPrintOutRange,
+                    ref oPrintOutOutputFileName,
                     ref oPrintOutFrom,
-                    ref oPrintOutTo,
                     ref oMissing,
                     ref oMissing,
-                    ref oPrintOutItem,
-                    ref oPrintOutFile,
-                    ref oPrintOutPages,
                     ref oPrintOutCopies,
+                    ref oPrintOutPages,
+                    ref oPrintOutPageType,
+                    ref oPrintOutPrintToFile,
                     ref oPrintOutCollate,
-                    ref oPrintOutAppendPrinter,
+                    ref oPrintOutFileName,
                     ref oMissing,
                     ref oMissing,
                     ref oMissing,
