@@ -84,7 +84,7 @@ namespace RalriLio.Office.WordAddin
       {
         try
         {
-          foreach (Microsoft.Office.Core.DocumentProperty c in (Microsoft.Office.Core.DocumentProperties)doc.CustomDocumentProperties)
+          foreach (Microsoft.Office.Core.DocumentProperty c in doc.CustomDocumentProperties)
           {
             if (c.Name == CustomProperty)
             {

@@ -180,16 +180,16 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs
 		{
 			if((Constants.EmailEngine)((System.Windows.Forms.ComboBox)sender).SelectedItem == Constants.EmailEngine.Direkt)
 			{
-				IEmailServerAddressForm emailServerAddress = new EMailServerAddressForm();
+				EMailServerAddressForm emailServerAddress = new EMailServerAddressForm();
 				if(!string.IsNullOrEmpty(this.Profile.CustomMailServer))
 				{
 					emailServerAddress.ServerAddress = this.Profile.CustomMailServer;
 				}
-				if(((EMailServerAddressForm)emailServerAddress).ShowDialog() == DialogResult.OK)
+				if(emailServerAddress.ShowDialog() == DialogResult.OK)
 				{
 					this.Profile.CustomMailServer = emailServerAddress.ServerAddress;
 				}
-				((EMailServerAddressForm)emailServerAddress).Dispose();
+				emailServerAddress.Dispose();
 			}
 			this.comboBoxEmailEngine.SelectedIndexChanged -= new System.EventHandler(this.comboBoxEmailEngine_SelectedIndexChanged);
 		}

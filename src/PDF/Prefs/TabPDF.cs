@@ -110,9 +110,8 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
 		}
 
 		private void HasPdfBackgroundCheckbox_CheckedChanged(object sender, System.EventArgs e) {
-			CheckBox cb_sender = (CheckBox)sender;
 			// Any state other than Checked, including Indeterminate, counts as no background.
-			if(cb_sender.CheckState == CheckState.Checked) {
+			if(((CheckBox)sender).CheckState == CheckState.Checked) {
 				this.HasPdfBackground = true;
 			}else{
 				this.HasPdfBackground = false;

@@ -380,9 +380,9 @@ namespace RalriLio.Office.WordAddin.PDF.Prefs {
 
                 // The indexes follow the order in LoadSignatureTypesInComboBox: Eigene 0, Outlook
                 // 1, Keine 2. Any other value selects index 0.
-                if (value.ToString() == "Keine") { index = 2; }
-                else if (value.ToString() == "Outlook") { index = 1; }
-                else if (value.ToString() == "Eigene") { index = 0; }
+                if (value == Constants.SignaturTyp.Keine) { index = 2; }
+                else if (value == Constants.SignaturTyp.Outlook) { index = 1; }
+                else if (value == Constants.SignaturTyp.Eigene) { index = 0; }
 
                 this.comboBoxSignatureType.SelectedIndex = index;
             }
