@@ -112,7 +112,7 @@ namespace RalriLio.Office.WordAddin.Core
                 logger.Debug(oMessage.HTMLBody);
 
                 // Anhang hinzufügen
-                // Position 1 places the attachment at the start of the body.
+                // Type 1 attaches a copy of the file.
                 oMessage.Attachments.Add(fileName, 1);
 
                 //Alle Änderungen speichern

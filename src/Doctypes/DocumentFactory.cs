@@ -59,8 +59,8 @@ namespace RalriLio.Office.WordAddin.Doctypes
                 String pauftragsbezeichnung = Utilities.GetPropValue(Constants.PAUFTRAGSBEZEICHNUNG, doc);
 
                 // Order of checks matters: invoice number beats order number, which beats the
-                // external order title, then order number, then calculation number. Type 3 and
-                // types 7 and 8 are never inferred this way.
+                // external order title, then purchase order number, then calculation number.
+                // IVISDokument, Fremdarbeitslieferschein and DruckX are never inferred this way.
                 if (Utilities.GetPropValue(Constants.RECHNUNGSNUMMER, doc) != null)
                 {
                     documentData = new RechnungDocumentData(doc);

@@ -35,12 +35,7 @@ namespace Microsoft.Office.Interop.Outlook
         public void Logon(object Profile, object Password, object ShowDialog, object NewSession) { }
     }
 
-    public interface _MailItem
-    {
-        void Display(object Modal);
-    }
-
-    public class MailItem : _MailItem
+    public class MailItem
     {
         private readonly Recipients recipients = new Recipients();
         private readonly Attachments attachments = new Attachments();

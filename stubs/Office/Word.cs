@@ -77,7 +77,7 @@ namespace Microsoft.Office.Interop.Word
         }
     }
 
-    public class Documents : IEnumerable
+    public class Documents
     {
         private readonly List<Document> items = new List<Document>();
 
@@ -93,8 +93,6 @@ namespace Microsoft.Office.Interop.Word
         }
 
         internal void Remove(Document doc) { items.Remove(doc); }
-
-        public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
     }
 
     public class Document
